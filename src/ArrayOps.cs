@@ -1,0 +1,69 @@
+using System;
+using System.Text;
+
+namespace SyreDex
+{
+    class ArrayOps
+    {
+        /// <summary>
+        /// Each append allocates a new array and copies everything, so building a message of n
+        /// pieces costs O(n²) copying.
+        /// </summary>
+        public static void ByteAppend(ref byte[] dest, byte[] src)
+        {
+            byte[] newBuffer = new byte[dest.Length + src.Length];
+            Array.Copy(dest, newBuffer, dest.Length);
+            Array.Copy(src, 0, newBuffer, dest.Length, src.Length);
+            dest = newBuffer;
+        }
+
+        public static void ByteAppend(ref byte[] dest, byte src)
+        {
+            byte[] newBuffer = new byte[dest.Length + 1];
+            Array.Copy(dest, newBuffer, dest.Length);
+            newBuffer[dest.Length] = src;
+            dest = newBuffer;
+        }
+        
+        /// <summary>
+        /// A null or empty string leaves dest unchanged.
+        /// </summary>
+        public static void ByteAppend(ref byte[] dest, string src)
+        {
+            if (src != null)
+            {
+                if (src.Length > 0)
+                {
+                    byte[] newBuffer = new byte[dest.Length + src.Length];
+                    Array.Copy(dest, newBuffer, dest.Length);
+                    byte[] srcBuffer = Encoding.Default.GetBytes(src.ToCharArray());
+                    // Copies src.Length bytes, which assumes one byte per character in the default
+                    // code page.
+                    Array.Copy(srcBuffer, 0, newBuffer, dest.Length, src.Length);
+                    dest = newBuffer;
+                }
+            }
+        }
+        
+        // append string with a null 
+        public static void ByteAppendSZ(ref byte[] dest, string src)
+        {
+            byte[] newBuffer = null;
+            if (src != null && src.Length > 0)
+            {
+                newBuffer = new byte[dest.Length + src.Length  + 1];
+                Array.Copy(dest, newBuffer, dest.Length);
+                byte[] srcBuffer = Encoding.Default.GetBytes(src.ToCharArray());
+                // The terminator slot is left at its default of zero by the new array.
+                Array.Copy(srcBuffer, 0, newBuffer, dest.Length, src.Length);
+            }
+            else
+            {
+                newBuffer = new byte[dest.Length + 1];
+                Array.Copy(dest, newBuffer, dest.Length);
+                newBuffer[newBuffer.Length - 1] = 0;
+            }
+            dest = newBuffer;
+        }
+    }
+}
