@@ -31,7 +31,7 @@ namespace SyreDex
             BaseIndex = 0;
             ChildIndex = 0;
 
-            if (columnType == DynamicColumnType.TEXT)
+            if (columnType == DynamicColumnType.EDITBOX)
             {
                 Column = new DataGridViewTextBoxColumn();
             }

@@ -97,6 +97,8 @@ namespace SyreDex
 
     public enum DragDropObjectType { UNKNOWN, GPI_INPUTS, GPI_OUTPUTS };
 
+    public enum ColumnInsertPosition { LEFT, RIGHT };
+
     public enum PasteAsType
     {
         SOURCE,
@@ -131,6 +133,7 @@ namespace SyreDex
         FAILED,
         TIMEOUT_RESPONSE,
         WAIT_FOR_SAVE,
-        TIMEOUT_RESPONSE_AFTER_SAVE
+        TIMEOUT_RESPONSE_AFTER_SAVE,
+        TIMEOUT_NOT_RESPONDING
     };
 }

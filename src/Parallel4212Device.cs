@@ -16,7 +16,7 @@ namespace SyreDex
 		}
 
 		/// <summary>
-		/// The timeout timer fires once, 5 s after it is enabled or restarted; removing the handler
+		/// The timeout timer fires once, 5 s after OpenTransaction starts it; removing the handler
 		/// before adding it keeps it from being attached twice.
 		/// </summary>
 		public Parallel4212Device()
@@ -24,7 +24,6 @@ namespace SyreDex
 			// Setup heartbeat-check timer.
 			t_ConnectTimeout.Interval = 5000;
 			t_ConnectTimeout.AutoReset = false;
-			t_ConnectTimeout.Enabled = true;
 			t_ConnectTimeout.Elapsed -= new System.Timers.ElapsedEventHandler(t_ConnectTimeout_Elapsed);
 			t_ConnectTimeout.Elapsed += new System.Timers.ElapsedEventHandler(t_ConnectTimeout_Elapsed);
 		}
@@ -399,12 +398,11 @@ namespace SyreDex
 		}
 
 		/// <summary>
-		/// Cancelling works the same way as a heartbeat reply: it releases whoever is waiting on
-		/// the event.
+		/// Does not set the heartbeat event, which the save wait would take as success; the upload
+		/// thread sees the entry's CancelState instead.
 		/// </summary>
 		public void CancelUpload()
 		{
-			_heartBeatEvent.Set();
 		}
 
 		public TCPNetwork GetTCPNetwork()

@@ -668,7 +668,7 @@ namespace SyreDex
                                     IDictionaryEnumerator lockEnum = itemLockedHash.GetEnumerator();
                                     while (lockEnum.MoveNext())
                                     {
-                                        TallyMapAxisOverlay.AxisItemProperties prop = control.GetOutputAxisOverlay().GetAxisItemProperty(lockEnum.Key);
+                                        TallyMapAxisOverlay.AxisItemProperties prop = (lockEnum.Key is GPIInputCfg ? control.GetInputAxisOverlay() : control.GetOutputAxisOverlay()).GetAxisItemProperty(lockEnum.Key);
                                         if (prop != null)
                                             prop.Locked = (bool)lockEnum.Value;
                                     }

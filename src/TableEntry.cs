@@ -1,6 +1,6 @@
 using System;
 
-using SyreDex.Communication.GPIControlProtocol;
+using static SyreDex.Communication.GPIControlProtocol;
 
 namespace SyreDex {
     /// <summary>

@@ -4,7 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 
-using SyreDex.Communication.GPIControlProtocol;
+using static SyreDex.Communication.GPIControlProtocol;
 
 namespace SyreDex
 {

@@ -750,6 +750,8 @@ namespace SyreDex
 
         public void FlipAxis(object sender, EventArgs e)
         {
+            _parentTallyMapCtl.FlipAxis();
+            frmMain.SetModifiedSession(true);
         }
 
         /// <summary>

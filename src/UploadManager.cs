@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using SyreDex.Communication;
-using SyreDex.Communication.GPIControlProtocol;
+using static SyreDex.Communication.GPIControlProtocol;
 
 using System.Threading;
 using System.Windows.Forms;
