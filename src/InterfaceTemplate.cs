@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
@@ -12,6 +13,9 @@ namespace SyreDex
         DynamicTableGridView parentGridView;
         List<int[]> hiddenColumnsPerPage = new List<int[]>();
         MappedColumn _mappedColumn = new MappedColumn();
+        // The page shown, and the columns' visibility as the designer set it, which pages hide from
+        int currentPage = 0;
+        bool[] designerVisible;
 
         public InterfaceTemplate(DynamicTableGridView sender)
         {
@@ -21,6 +25,56 @@ namespace SyreDex
         public MappedColumn GetMappedColumn()
         {
             return _mappedColumn;
+        }
+
+        public int PageCount
+        {
+            get { return hiddenColumnsPerPage.Count; }
+        }
+
+        public int CurrentPage
+        {
+            get { return currentPage; }
+        }
+
+        /// <summary>
+        /// Sets the pages, each the indexes of the columns it hides, and shows the first. With no
+        /// pages every column shows as the designer set it.
+        /// </summary>
+        public void SetHiddenColumnPages(List<int[]> pages)
+        {
+            hiddenColumnsPerPage = pages;
+            ShowPage(0);
+        }
+
+        /// <summary>
+        /// Shows the next page of columns, after the last the first.
+        /// </summary>
+        public void ShowNextPage()
+        {
+            if (hiddenColumnsPerPage.Count > 0)
+            {
+                ShowPage((currentPage + 1) % hiddenColumnsPerPage.Count);
+            }
+        }
+
+        private void ShowPage(int page)
+        {
+            DataGridViewColumnCollection columns = parentGridView.Columns;
+            if (designerVisible == null)
+            {
+                designerVisible = new bool[columns.Count];
+                for (int i = 0; i < columns.Count; i++)
+                {
+                    designerVisible[i] = columns[i].Visible;
+                }
+            }
+            currentPage = page;
+            int[] hidden = page < hiddenColumnsPerPage.Count ? hiddenColumnsPerPage[page] : new int[0];
+            for (int i = 0; i < columns.Count && i < designerVisible.Length; i++)
+            {
+                columns[i].Visible = designerVisible[i] && Array.IndexOf(hidden, i) < 0;
+            }
         }
     }
 }

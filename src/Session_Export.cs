@@ -379,9 +379,9 @@ namespace SyreDex
                     string ControlSourceItem = string.Empty;
                     if (!string.IsNullOrEmpty(ControlSourceDevice))
                     {
-                        if (ControlSourceDevice == "Local" ||
-                            gpiOutput.OriginalControlSourceDevice.StartsWith("(PELVANIX)"))
-                        {   // If the value is Local or From another PELVANIX, the addresses must be stored as-is, that is, unchanged.
+                        if (ControlSourceDevice == "Local" || ControlSourceDevice == "All" ||
+                            ControlSourceDevice.StartsWith("(PELVANIX)"))
+                        {   // If the value is Local, All or From another PELVANIX, the addresses must be stored as-is, that is, zero-based.
                             ControlSourceItem = gpiOutput.ZeroBasedOriginalControlSourceItem;
                         }
                         else

@@ -5,6 +5,7 @@ using System.Xml;
 using System.Windows.Forms;
 using System.Collections;
 using System.Diagnostics;
+using System.Linq;
 
 namespace SyreDex
 {
@@ -152,6 +153,7 @@ namespace SyreDex
                             }
                         }
 
+                        int loadedExpressionCount = Tables.gpiCfgControlExprList.Count;
                         if (!LoadSessionGPIOutputControlExpressionCfg(r, ref ex))
                         {
                             throw ex;
@@ -160,8 +162,9 @@ namespace SyreDex
                         // As of this time, GPI Inputs inside an expression is still numerically addressable,
                         // as opposed to by its address.  To maintain consistency between the address of the 
                         // GPI Listed inside the expression versus those connected to Tally Map axis,
-                        // re-stitch the addresses by offsetting them
-                        frmMain.mainFormControl.AdjustGPIControlExpressionInputListOffsetInTable(Tables.gpiCfgControlExprList,
+                        // re-stitch the addresses of the expressions this file added by offsetting them
+                        frmMain.mainFormControl.AdjustGPIControlExpressionInputListOffsetInTable(
+                            new System.ComponentModel.BindingList<GPICfgControlExpression>(Tables.gpiCfgControlExprList.Skip(loadedExpressionCount).ToList()),
                             Config.GPIIOAddressBeginsAtZero ? 0 : 1);
 
                         // Tally maps must be loaded before the layouts, because each layout entry

@@ -117,6 +117,10 @@ namespace SyreDex
             _gridControl.ViewingWindowMoved += GridControl_ViewingWindowMoved;
             _gridControl.MouseMove += GridControl_MouseMove;
             _gridControl.MouseLeave += GridControl_MouseLeave;
+            // The hosts never take the focus; this control takes it so that it gets the wheel.
+            _inputAxisControl.MouseDown += HostControl_MouseDown;
+            _outputAxisControl.MouseDown += HostControl_MouseDown;
+            _gridControl.MouseDown += HostControl_MouseDown;
         }
 
         /// <summary>
@@ -323,6 +327,31 @@ namespace SyreDex
                 AddAxisItem(t.reference);
         }
 
+        // Keeps the view where it is when a hosted control takes the focus.
+        protected override Point ScrollToControl(Control activeControl)
+        {
+            return AutoScrollPosition;
+        }
+
+        protected override void OnMouseWheel(MouseEventArgs e)
+        {
+            if (!_freezeAxisFlag || _gridOverlay == null)
+            {
+                base.OnMouseWheel(e);
+                return;
+            }
+            // With frozen axes the wheel scrolls the grid, a row per line.
+            Point p = _gridControl.AutoScrollPosition;
+            int dy = -e.Delta * SystemInformation.MouseWheelScrollLines / 120 * TallyMapGridOverlay.TALLYMAP_GRID_HEIGHT;
+            _gridControl.AutoScrollPosition = new Point(-p.X, -p.Y + dy);
+            _gridControl.SyncViewingWindow();
+        }
+
+        private void HostControl_MouseDown(object sender, MouseEventArgs e)
+        {
+            Focus();
+        }
+
         protected override void OnResize(EventArgs e)
         {
             base.OnResize(e);
@@ -364,13 +393,20 @@ namespace SyreDex
                 // Axes fixed at the edges, the grid scrolls in the rest of the view.
                 AutoScrollMinSize = Size.Empty;
                 AutoScrollPosition = new Point(0, 0);
-                Size client = ClientSize;
+                int gridWidth = Math.Max(0, ClientSize.Width - axisWidth);
+                int gridHeight = Math.Max(0, ClientSize.Height - axisHeight);
                 _gridControl.AutoScroll = true;
                 _gridControl.AutoScrollMinSize = gridSize;
-                _gridControl.Bounds = new Rectangle(axisWidth, axisHeight, Math.Max(0, client.Width - axisWidth), Math.Max(0, client.Height - axisHeight));
-                Size gridClient = _gridControl.ClientSize;
-                vHost.Bounds = new Rectangle(0, axisHeight, axisWidth, Math.Min(vAxis.Height, gridClient.Height));
-                hHost.Bounds = new Rectangle(axisWidth, 0, Math.Min(hAxis.Width, gridClient.Width), axisHeight);
+                _gridControl.Bounds = new Rectangle(axisWidth, axisHeight, gridWidth, gridHeight);
+                // The axes end where the grid's scroll bars begin.
+                bool hBar = gridSize.Width > gridWidth;
+                bool vBar = gridSize.Height > (hBar ? gridHeight - SystemInformation.HorizontalScrollBarHeight : gridHeight);
+                if (vBar && !hBar)
+                    hBar = gridSize.Width > gridWidth - SystemInformation.VerticalScrollBarWidth;
+                int visibleWidth = vBar ? gridWidth - SystemInformation.VerticalScrollBarWidth : gridWidth;
+                int visibleHeight = hBar ? gridHeight - SystemInformation.HorizontalScrollBarHeight : gridHeight;
+                vHost.Bounds = new Rectangle(0, axisHeight, axisWidth, Math.Max(0, Math.Min(vAxis.Height, visibleHeight)));
+                hHost.Bounds = new Rectangle(axisWidth, 0, Math.Max(0, Math.Min(hAxis.Width, visibleWidth)), axisHeight);
             }
             ResumeLayout(false);
             SyncAxesToGrid();
@@ -391,6 +427,8 @@ namespace SyreDex
         private void GridControl_ViewingWindowMoved(object sender, EventArgs e)
         {
             SyncAxesToGrid();
+            // The cell under the mouse has changed; the next mouse move selects it.
+            GridControl_MouseLeave(sender, e);
         }
 
         // The cell under the mouse is selected in the grid and its items highlighted on the axes.

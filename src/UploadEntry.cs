@@ -92,6 +92,9 @@ public class UploadEntry
                     case ProgressState.TIMEOUT_RESPONSE_AFTER_SAVE:
                         return "PELVANIX Response Timeout After Save";
 
+                    case ProgressState.TIMEOUT_NOT_RESPONDING:
+                        return "PELVANIX Not Responding (Save Not Confirmed)";
+
                     case ProgressState.GPI_INPUT_CONFIGURATION:
                         return "GPI Input Configuration";
 

@@ -159,14 +159,12 @@ namespace SyreDex
                                 Trace.Write("Waiting for pending heartbeat responses");
                                 // Wait for heartbeat replies that are still pending so they are
                                 // not mistaken for acknowledgements of the configuration messages.
-                                // Timing out here sets the shared flag, which also stops the other
-                                // units' threads.
+                                // Timing out here ends this unit's thread only.
                                 if(entry.Device.HeartBeatResetEvent.WaitOne(3 * WAIT_ACK_TIMEOUT/4) == false)
                                 {
                                     entry.UploadState = ProgressState.TIMEOUT_TO_CONNECT;
                                     if (uploadForm != null)
                                         uploadForm.InvalidateUploadTable();
-                                    endUploadThread = true;
                                     break;
                                 }
                                 Trace.Write("No more pending heartbeat responses");
@@ -199,16 +197,15 @@ namespace SyreDex
                                 {
                                     if (UploadDelegateFunc(entry) == false)
                                     {
-                                        // Leaves only the foreach loop. The endUploadThread check
-                                        // below is what takes the thread out of the polling loop.
+                                        // Leaves only the foreach loop. The state check below is
+                                        // what takes the thread out of the polling loop.
                                         entry.UploadState = entry.CancelState ? ProgressState.CANCELLED : ProgressState.FAILED;
                                         pelvanixDevice.EndConfigurationMode();
-                                        endUploadThread = true;
                                         break;
                                     }
                                 }
 
-                                if (endUploadThread)
+                                if (entry.UploadState == ProgressState.CANCELLED || entry.UploadState == ProgressState.FAILED)
                                 {
                                     if (uploadForm != null)
                                         uploadForm.InvalidateUploadTable();
@@ -264,10 +261,7 @@ namespace SyreDex
                                     // unlock the configuration
                                     pelvanixDevice.EndConfigurationMode();
 
-                                    // Raising the shared flag also stops the threads of units that
-                                    // have not yet reached an open transaction.
-                                    endUploadThread = true;
-
+                                    // Ends this unit's thread only; the other units go on.
                                     break;
                                 }
                         }
@@ -515,9 +509,9 @@ namespace SyreDex
         {
             
             Trace.Write("Pacing mechanism: Send heartbeat");
-            // Nothing waits unless the status query was sent. The event is not reset here, so a
-            // heartbeat that was already signalled releases the wait immediately.
-            if (pelvanixDevice.Send(GPIControlMessages.DeviceStatusQuery()))
+            // Nothing waits unless the status query was sent. SendHeartbeat resets the event before
+            // sending, so only the reply to this query releases the wait.
+            if (pelvanixDevice.SendHeartbeat(GPIControlMessages.DeviceStatusQuery()))
             {
                 Trace.Write("Pacing mechanism: Waiting...");
                 {
@@ -590,8 +584,8 @@ namespace SyreDex
         #endregion
 
         /// <summary>
-        /// Shared by every upload thread and written from several threads without a lock, so any
-        /// one thread that sets it stops all of them.
+        /// Shared by every upload thread; only BeginUpload sets it, to stop the threads still
+        /// running once the progress form has closed. A thread that finishes just leaves its loop.
         /// </summary>
         private static bool endUploadThread = false;
 

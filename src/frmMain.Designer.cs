@@ -737,7 +737,7 @@ namespace SyreDex
             // 
             // saveDialog
             // 
-            this.saveDialog.DefaultExt = "tc2";
+            this.saveDialog.DefaultExt = "tx2";
             this.saveDialog.Filter = "PELVANIX Configuration Session (*.tx2)|*.tx2|All files (*.*)|*.*";
             this.saveDialog.Title = "Save PELVANIX Configuration";
             // 

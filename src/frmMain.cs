@@ -203,8 +203,6 @@ namespace SyreDex
         private System.Windows.Forms.DataGridViewComboBoxColumn MonitorStyleOutputColumn;
         private System.Windows.Forms.DataGridViewTextBoxColumn MonStyleGridViewCommentCol;
         private System.Windows.Forms.DataGridViewTextBoxColumn MonStyleFillerColumn;
-        private System.Drawing.SizeF AutoScaleDimensions;
-        private System.Drawing.Size ClientSize;
 
         public frmMain()
         {
@@ -400,7 +398,7 @@ namespace SyreDex
             string title = TITLE;
             if (!String.IsNullOrEmpty(Session.Filename))
             {
-                title += " - " + Utils.GetFileName(Session.Filename);
+                title += " - " + System.IO.Path.GetFileName(Session.Filename);
             }
             this.Text = title + (Session.Modified ? " *" : "");
         }
@@ -494,8 +492,9 @@ namespace SyreDex
                 }
                 SetModifiedSession(mergingSession);
             }
-            UpdateTrees();
             sessionLoading = false;
+            AddDeviceUnits();
+            UpdateTrees();
             if (e.Status != ReadStatus.FINISHED)
             {
                 MessageBox.Show(this, "Unable to load " + e.Filename + "\n\n" + (e.Exception != null ? e.Exception.Message : ""),
@@ -586,6 +585,15 @@ namespace SyreDex
 
         private void table_ListChanged(object sender, ListChangedEventArgs e)
         {
+            // Mono's grid raises no RowsAdded for rows that come from its table
+            if (sender == Tables.interfaceDevice4212List && e.ListChangedType == ListChangedType.ItemAdded)
+            {
+                AddDeviceUnits();
+            }
+            else if (sender == Tables.interfaceDevice4212List && e.ListChangedType == ListChangedType.ItemDeleted)
+            {
+                RemoveDeviceUnits();
+            }
             UpdateTrees();
         }
 
@@ -596,6 +604,10 @@ namespace SyreDex
         /// </summary>
         public void UpdateTrees()
         {
+            if (Tables.interfaceDevice4212List == null)
+            {
+                return;
+            }
             if (InvokeRequired)
             {
                 BeginInvoke(new MethodInvoker(UpdateTrees));
@@ -1144,18 +1156,27 @@ namespace SyreDex
             CommitDirtyCell(sender, e);
         }
 
+        private void ParallelDeviceGridView_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
+        {
+            AddDeviceUnits();
+        }
+
+        private void ParallelDeviceGridView_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
+        {
+            RemoveDeviceUnits();
+        }
+
         /// <summary>
         /// A new device gets its input and output units and a place among the discoverable devices.
         /// </summary>
-        private void ParallelDeviceGridView_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
+        private void AddDeviceUnits()
         {
-            if (sessionLoading || ParallelDeviceGridView.DataSource != Tables.interfaceDevice4212List)
+            if (sessionLoading || Tables.interfaceDevice4212List == null)
             {
                 return;
             }
-            for (int i = e.RowIndex; i < e.RowIndex + e.RowCount && i < Tables.interfaceDevice4212List.Count; i++)
+            foreach (Parallel4212Device device in Tables.interfaceDevice4212List)
             {
-                Parallel4212Device device = Tables.interfaceDevice4212List[i];
                 if (!Tables.gpiInputList.Any(unit => unit.InterfaceUnit == device))
                 {
                     Tables.Add(Tables.gpiInputList, new GPIInputUnitCfg(device));
@@ -1177,8 +1198,12 @@ namespace SyreDex
         /// <summary>
         /// A removed device takes its units and its place among the discoverable devices with it.
         /// </summary>
-        private void ParallelDeviceGridView_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
+        private void RemoveDeviceUnits()
         {
+            if (Tables.interfaceDevice4212List == null)
+            {
+                return;
+            }
             foreach (GPIInputUnitCfg unit in Tables.gpiInputList.Where(u => !Tables.interfaceDevice4212List.Contains(u.InterfaceUnit)).ToList())
             {
                 Tables.Remove(Tables.gpiInputList, unit);
@@ -1272,6 +1297,10 @@ namespace SyreDex
 
         private void MonitorStyleListGridView_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
+            if (Tables.gpiMonitoringStyleList == null)
+            {
+                return;
+            }
             // Names of removed styles leave the list of control styles
             for (int i = GPIOutputCfg.controlStyleList.Count - 1; i > GPIOutputCfg.HARDCODE_STYLE_LAST_INDEX; i--)
             {

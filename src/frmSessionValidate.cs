@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -34,6 +35,8 @@ namespace SyreDex
         private bool mouseDownOnTitleBar = false;
         private bool formIsOpen = false;
         private bool errorFormExpanded = false;
+        // Each grid's CellContentValidate when the dialog was shown, given back on close
+        private Dictionary<DynamicTableGridView, bool> savedCellContentValidate = new Dictionary<DynamicTableGridView, bool>();
         public TableType currentTableType;
         public frmSessionValidate()
         //---------------------------------------------------------------------
@@ -171,6 +174,7 @@ namespace SyreDex
             // and their current cell and group selection are cleared.
             foreach (DynamicTableGridView d in frmMain.GetGridViewList())
             {
+                savedCellContentValidate[d] = d.CellContentValidate;
                 d.CellContentValidate = false;
                 d.CurrentCell = null;
                 d.selectedCellGroupStart = d.selectedCellGroupEnd = null;
@@ -181,10 +185,13 @@ namespace SyreDex
         //------------------------------------------------------------------------------
         {
             formIsOpen = false;
-            // Only the validation flag is touched on close; it stays off afterwards.
+            // Only the validation flag is touched on close; each grid gets back its value from Shown.
             foreach (DynamicTableGridView d in frmMain.GetGridViewList())
             {
-                d.CellContentValidate = false;
+                if (savedCellContentValidate.ContainsKey(d))
+                {
+                    d.CellContentValidate = savedCellContentValidate[d];
+                }
             }
         }
         public bool IsFormOpen()

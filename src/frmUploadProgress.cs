@@ -67,7 +67,7 @@ namespace SyreDex
 
         /// <summary>
         /// Polls every entry every 50 ms until none is still in progress. COMPLETED, CANCELLED,
-        /// DISCONNECTED, FAILED and the three timeout states end an entry; any other state keeps
+        /// DISCONNECTED, FAILED and the four timeout states end an entry; any other state keeps
         /// the loop running. With an empty list the first pass finishes at once and the form
         /// closes.
         /// </summary>
@@ -102,7 +102,7 @@ namespace SyreDex
                             disconnected = true;
                         }
 
-                        else if (tempUploadEntry.UploadState == ProgressState.TIMEOUT_TO_CONNECT || tempUploadEntry.UploadState == ProgressState.TIMEOUT_RESPONSE || tempUploadEntry.UploadState == ProgressState.TIMEOUT_RESPONSE_AFTER_SAVE)
+                        else if (tempUploadEntry.UploadState == ProgressState.TIMEOUT_TO_CONNECT || tempUploadEntry.UploadState == ProgressState.TIMEOUT_RESPONSE || tempUploadEntry.UploadState == ProgressState.TIMEOUT_RESPONSE_AFTER_SAVE || tempUploadEntry.UploadState == ProgressState.TIMEOUT_NOT_RESPONDING)
                         {
                             timeout = true;
                         }

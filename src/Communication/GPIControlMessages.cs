@@ -237,8 +237,8 @@ namespace SyreDex.Communication
             ArrayOps.ByteAppend(ref _control.data,
                     BitConverter.GetBytes((UInt16)(Config.GPIIOAddressBeginsAtZero ? Convert.ToUInt16(entry.Address) : Convert.ToUInt16(entry.Address) - 1)));
 
-            // is it a full device?
-            if (!entry.ControlSourceDevice.StartsWith("(TSI)"))
+            // is it a full device? (an output without a source is not a TSI one)
+            if (entry.ControlSourceDevice == null || !entry.ControlSourceDevice.StartsWith("(TSI)"))
             {
                 bool foundIndex = false;
 
@@ -391,9 +391,9 @@ namespace SyreDex.Communication
                     if (entry.ControlSourceDevice.StartsWith("(PELVANIX)"))
                 {
                     string ipAddress = null;
-                    // Substring(6) drops the five-character "(PELVANIX)" prefix and one more character
-                    // after it, so the device name is expected to start at position 6.
-                    string deviceName = entry.ControlSourceDevice.Substring(6); // first 5 characters are "(PELVANIX)"
+                    // Substring(11) drops the ten-character "(PELVANIX)" prefix and the space after it,
+                    // so the device name is expected to start at position 11.
+                    string deviceName = entry.ControlSourceDevice.Substring(11); // first 10 characters are "(PELVANIX)"
                     foreach (var dev in Tables.interfaceDevice4212List)
                     {
                         if (dev.Name == deviceName)
