@@ -93,7 +93,7 @@ public class UploadEntry
                         return "PELVANIX Response Timeout After Save";
 
                     case ProgressState.TIMEOUT_NOT_RESPONDING:
-                        return "PELVANIX Not Responding (Save Not Confirmed)";
+                        return "PELVANIX Not Responding";
 
                     case ProgressState.GPI_INPUT_CONFIGURATION:
                         return "GPI Input Configuration";
