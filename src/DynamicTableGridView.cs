@@ -35,8 +35,6 @@ namespace SyreDex
             {
                 _accessToTable = value;
                 this.ReadOnly = !value;
-                this.AllowUserToAddRows = value;
-                this.AllowUserToDeleteRows = value;
             }
         }
 

@@ -1950,6 +1950,18 @@ namespace SyreDex
             e.SuppressKeyPress = true;
         }
 
+        // Mono moves the focus on Alt+arrow before the form's KeyDown sees it
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            Keys key = keyData & Keys.KeyCode;
+            if ((keyData & Keys.Modifiers) == Keys.Alt && (key == Keys.Left || key == Keys.Right || key == Keys.Up || key == Keys.Down))
+            {
+                frmMain_KeyDown(this, new KeyEventArgs(keyData));
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
         // Releasing Alt after Alt+arrow does not open the menu
         private void frmMain_KeyUp(object sender, KeyEventArgs e)
         {

@@ -109,7 +109,7 @@ namespace SyreDex
             Dictionary<DynamicTableGridView, List<int[]>> columnPages = new Dictionary<DynamicTableGridView, List<int[]>>();
             foreach (GridType gridType in interfaceTableGrids.Values)
             {
-                SetTableAccess(GetGridView(gridType), true);
+                GetGridView(gridType).AccessToTable = true;
                 columnPages[GetGridView(gridType)] = new List<int[]>();
             }
 
@@ -153,7 +153,7 @@ namespace SyreDex
                     DynamicTableGridView grid = GetGridView(gridType);
                     if (keyValue[0] == "access_page" && bool.TryParse(keyValue[1], out shown))
                     {
-                        SetTableAccess(grid, shown);
+                        grid.AccessToTable = shown;
                     }
                     else if (keyValue[0] == "hide_columns")
                     {
@@ -206,15 +206,6 @@ namespace SyreDex
             return null;
         }
 
-        private static void SetTableAccess(DynamicTableGridView grid, bool access)
-        {
-            grid.AccessToTable = access;
-            // AccessToTable allows adding and deleting rows too, but rows come and go only through
-            // the Insert and Remove commands (Form1_Load)
-            grid.AllowUserToAddRows = false;
-            grid.AllowUserToDeleteRows = false;
-        }
-
         /// <summary>
         /// Shows the shown grid's next page of columns.
         /// </summary>
@@ -247,7 +238,6 @@ namespace SyreDex
             {
                 currentGridView.Refresh();
             }
-            tallyMapWall.Invalidate();
         }
 
         #endregion

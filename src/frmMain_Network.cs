@@ -169,9 +169,17 @@ namespace SyreDex
             }
             bool connected = IsPELVANIXConnected();
             connectPELVANIXMenuItem.Text = connected ? "&Disconnect from PELVANIX" : "&Connect to PELVANIX";
-            // An upload opens its own transactions
-            sendTSIMenuItem.Enabled = !connected;
-            maintenanceModeToolStripMenuItem.Enabled = !connected;
+            // Nothing is sent while a device is still opening its transaction
+            bool connecting = false;
+            lock (currentPELVANIXConnections)
+            {
+                foreach (Parallel4212Device device in currentPELVANIXConnections)
+                {
+                    connecting |= device.GetTransactionState() == TransactionState.WAITING_TRANSACTION_OPEN;
+                }
+            }
+            sendTSIMenuItem.Enabled = !connecting;
+            maintenanceModeToolStripMenuItem.Enabled = !connecting;
         }
 
         // The discovered state shown beside a device in the hardware tree
