@@ -52,7 +52,6 @@ namespace SyreDex
         private bool _showScrollLeftArrows;
         private Matrix mx = new Matrix();
         private Point scrollingOffset = new Point(0, 0);
-        private ContextMenuStrip rightClickMenu;
 
         public TallyMapAxisOverlay(TallyMapControl parentCtrl, IOType ioType, Orientation orientation, int minThickness)
         {
@@ -245,17 +244,6 @@ namespace SyreDex
             return scrollingOffset;
         }
 
-        private int GetItemIndexAt(Point p)
-        {
-            Point q = new Point(p.X - scrollingOffset.X, p.Y - scrollingOffset.Y);
-            for (int i = 0; i < _itemRects.Count; i++)
-            {
-                if (_itemRects[i].Contains(q))
-                    return i;
-            }
-            return -1;
-        }
-
         public override void Paint(Graphics g)
         {
             g.Transform = mx;
@@ -341,24 +329,6 @@ namespace SyreDex
 
         public void OnMouseClick(MouseEventArgs e)
         {
-            if (e.Button != MouseButtons.Right || _parentScrollControl == null)
-                return;
-            int index = GetItemIndexAt(e.Location);
-            if (index < 0)
-                return;
-            // Locks the item's crosspoints against changes from the grid.
-            AxisItemProperties prop = _itemProperties[_items[index]];
-            ToolStripMenuItem lockItem = new ToolStripMenuItem("&Lock " + GetItemName(_items[index]));
-            lockItem.Checked = prop.IsLocked();
-            lockItem.Click += delegate
-            {
-                prop.Locked = !prop.Locked;
-                _parentTallyMapCtl.Invalidate(true);
-                frmMain.SetModifiedSession(true);
-            };
-            rightClickMenu = new ContextMenuStrip();
-            rightClickMenu.Items.Add(lockItem);
-            rightClickMenu.Show(_parentScrollControl, e.Location);
         }
 
         public void OnMouseDown(MouseEventArgs e)

@@ -327,12 +327,6 @@ namespace SyreDex
                 AddAxisItem(t.reference);
         }
 
-        // Keeps the view where it is when a hosted control takes the focus.
-        protected override Point ScrollToControl(Control activeControl)
-        {
-            return AutoScrollPosition;
-        }
-
         protected override void OnMouseWheel(MouseEventArgs e)
         {
             if (!_freezeAxisFlag || _gridOverlay == null)
@@ -352,9 +346,9 @@ namespace SyreDex
             Focus();
         }
 
-        protected override void OnResize(EventArgs e)
+        protected override void OnClientSizeChanged(EventArgs e)
         {
-            base.OnResize(e);
+            base.OnClientSizeChanged(e);
             if (_freezeAxisFlag && _gridOverlay != null)
                 LayoutTallyControls();
         }

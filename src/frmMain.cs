@@ -627,6 +627,7 @@ namespace SyreDex
             }
             UpdateTreeNodes(GPIInputTree.Nodes["MonitoringStylesNode"], Tables.gpiMonitoringStyleList, null);
             UpdateTreeNodes(layoutTree.Nodes["tallyMapsNode"], Tables.tallyMapList, null);
+            HideRemovedTallyMap();
             hardwareTree.Invalidate();
         }
 
@@ -2035,9 +2036,47 @@ namespace SyreDex
 
         #region Tally map layouts
 
+        // A new layout gets its map control, as a loaded one does
         private TallyMap NewTallyMap()
         {
-            return new TallyMap();
+            TallyMap map = new TallyMap();
+            TallyMapControl control = new TallyMapControl();
+            control.InitializeControl();
+            map.AssociateTallyMapControl(control);
+            control.Initialize(map, TallyMapAxisOverlay.Orientation.VERTICAL, 75, 75, control.Width, control.Height);
+            control.AddTallyControlsToLayout();
+            control.FreezeAxis(true);
+            control.UpdateTotalControlSize();
+            return map;
+        }
+
+        /// <summary>
+        /// Shows a map's control on the Tally Map Layout tab, in place of the designer's placeholder,
+        /// with the editor strip for it.
+        /// </summary>
+        public void ShowTallyMap(TallyMap map)
+        {
+            TallyMapControl control = map.GetTallyMapControl();
+            if (tallyMapLayoutEditorControlStrip.TallyMapControl != control)
+            {
+                HideTallyMap();
+                control.Bounds = tallyMapWall.Bounds;
+                control.Anchor = tallyMapWall.Anchor;
+                tallyMapWall.Visible = false;
+                tallyMapGridTab.Controls.Add(control);
+                tallyMapLayoutEditorControlStrip.TallyMapControl = control;
+            }
+            ShowTable(tallyMapGridTab, null, null, map);
+        }
+
+        private void HideTallyMap()
+        {
+            if (tallyMapLayoutEditorControlStrip.TallyMapControl != null)
+            {
+                tallyMapGridTab.Controls.Remove(tallyMapLayoutEditorControlStrip.TallyMapControl);
+                tallyMapLayoutEditorControlStrip.TallyMapControl = null;
+                tallyMapWall.Visible = true;
+            }
         }
 
         private void monitorWallGridView_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
@@ -2057,23 +2096,49 @@ namespace SyreDex
 
         private void monitorWallGridView_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
+            HideRemovedTallyMap();
         }
 
+        // A removed layout is no longer shown
+        private void HideRemovedTallyMap()
+        {
+            TallyMapControl shown = tallyMapLayoutEditorControlStrip.TallyMapControl;
+            if (shown != null && Tables.tallyMapList != null && !Tables.tallyMapList.Contains(shown.TallyMap))
+            {
+                HideTallyMap();
+            }
+        }
+
+        // The View button
         private void monitorWallGridView_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex >= 0 && e.ColumnIndex == MonitorWallViewButtonColumn.Index && e.RowIndex < Tables.tallyMapList.Count)
+            {
+                ShowTallyMap(Tables.tallyMapList[e.RowIndex]);
+            }
         }
 
         private void layoutTree_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
         {
+            if (e.Node.Tag is TallyMap)
+            {
+                ShowTallyMap((TallyMap)e.Node.Tag);
+            }
         }
 
         private void layoutTree_ItemDrag(object sender, ItemDragEventArgs e)
         {
+            TallyMap map = ((TreeNode)e.Item).Tag as TallyMap;
+            if (map != null)
+            {
+                layoutTree.DoDragDrop(map, DragDropEffects.Copy);
+            }
         }
 
+        // The visible area of the shown map
         public Rectangle GetLayoutViewRectangle()
         {
-            return tallyMapWall.ClientRectangle;
+            return ((Control)tallyMapLayoutEditorControlStrip.TallyMapControl ?? tallyMapWall).ClientRectangle;
         }
 
         #endregion
