@@ -265,12 +265,12 @@ namespace SyreDex
 			// attempt.
 			t_ConnectTimeout.Stop();
 			t_ConnectTimeout.Start();
+			// The state is set before the send, so a reply that arrives very quickly finds the
+			// open pending.
+			_transactionState = TransactionState.WAITING_TRANSACTION_OPEN;
 			// The open request goes to UDP port 10021, and the device's reply comes back through
 			// _udpNetwork_OnReceive.
 			_udpNetwork.Send(GPIControlMessages.TransactionOpen(1), _ipAddress.ToString(), 10021);
-			// The state is set after the send, so a reply that arrives very quickly can still see
-			// the previous state.
-			_transactionState = TransactionState.WAITING_TRANSACTION_OPEN;
 		}
 
 		private void CloseTransaction()
