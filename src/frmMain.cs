@@ -273,6 +273,9 @@ namespace SyreDex
             foreach (MultiselectTreeView tree in new MultiselectTreeView[] { hardwareTree, GPIInputTree, layoutTree })
             {
                 tree.DrawMode = TreeViewDrawMode.OwnerDrawAll;
+                // The +/- of the node that opened or closed is drawn again
+                tree.AfterExpand += delegate (object s, TreeViewEventArgs a) { ((Control)s).Invalidate(); };
+                tree.AfterCollapse += delegate (object s, TreeViewEventArgs a) { ((Control)s).Invalidate(); };
                 foreach (TreeNode n in tree.Nodes)
                 {
                     tree.AddHeaderNode(n);
