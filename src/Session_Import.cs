@@ -792,10 +792,11 @@ namespace SyreDex
                                                 if (Utils.IsNumeric(cur))
                                                 {
                                                     int colIdx = Convert.ToInt32(cur);
+                                                    // Each saved link is added, so an output keeps all of its inputs
                                                     if (layout == TallyMapAxisOverlay.Orientation.HORIZONTAL)
-                                                        control.GetGridOverlay().SelectCrossPoint(colIdx, rowIdx);
+                                                        control.GetGridOverlay().ToggleCrossPoint(colIdx, rowIdx);
                                                     else
-                                                        control.GetGridOverlay().SelectCrossPoint(rowIdx, colIdx);
+                                                        control.GetGridOverlay().ToggleCrossPoint(rowIdx, colIdx);
                                                 }
                                             }
                                         }

@@ -725,14 +725,23 @@ namespace SyreDex
         {
             for (int y = 0; y < this._yCount; y++) {
                 for (int x = 0; x < this._xCount; x++) {
-                    // Calls SelectCrossPoint only on set cells. In single select mode, tapping an
-                    // output's only link clears it, and an output with several links is narrowed
-                    // to one.
+                    // Toggles only set cells, one link at a time, so an output with several links
+                    // loses them all.
                     if (this.CrosspointSelected(y, x))
-                        SelectCrossPoint(y, x);
+                        ToggleCrossPoint(y, x);
                 }
             }
             this._parentTallyMapCtl.Refresh();
+        }
+
+        /// <summary>
+        /// Adds or removes this one link, whatever the select mode.
+        /// </summary>
+        public void ToggleCrossPoint(int rowIndex, int colIndex)
+        {
+            this._toggleSelect = Config.TallyMapSingleSelect;
+            SelectCrossPoint(rowIndex, colIndex);
+            this._toggleSelect = false;
         }
 
         private void ToggleSelect(object sender, EventArgs e)
