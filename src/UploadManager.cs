@@ -56,16 +56,15 @@ namespace SyreDex
             // see the previous run's true value and exit straight away.
             endUploadThread = false;
 
+            // The form is built before the threads start, so they never see the previous run's
+            // form.
+            uploadForm = new frmUploadProgress(uploadEntry);
             for (int i = 0; i < uploadEntry.Count; i++)
             {
                 t_Upload[i] = new Thread(UploadThread);
                 t_Upload[i].Start(uploadEntry[i]);
             }
 
-            // The threads are already running while the form is built. They check uploadForm for
-            // null before touching it, and until the assignment they can see the previous run's
-            // form.
-            uploadForm = new frmUploadProgress(uploadEntry);
                 ShowUploadProgress();
             endUploadThread = true;
             for (int i = 0; i < uploadEntry.Count; i++)

@@ -59,7 +59,7 @@ namespace SyreDex
                                                 new TreeNodeNameStruct("saveToolStripMenuItem", "SaveMenu"),
                                                 new TreeNodeNameStruct("saveAsToolStripMenuItem", "SaveAsMenu"),
                                                 new TreeNodeNameStruct("connectPELVANIXMenuItem", "ConnectPELVANIXMenu"),
-                                                new TreeNodeNameStruct("sendPELVANIXMenuItem", "UpdatePELVANIXMenu"),
+                                                new TreeNodeNameStruct("sendTSIMenuItem", "UpdatePELVANIXMenu"),
                                                 new TreeNodeNameStruct("--MRUMenuItem--", "MRUMenu"),
                                                 new TreeNodeNameStruct("exitToolStripMenuItem", "ExitMenu"),
                                                 new TreeNodeNameStruct("currentCellToolStripMenuItem", "CurrentCellMenu"),
@@ -81,7 +81,7 @@ namespace SyreDex
                                                 };
         private TreeNodeNameStruct[] tabPageTree = {
                                                    new TreeNodeNameStruct("hardwareTabPage", "HardwareTab"),
-                                                   new TreeNodeNameStruct("gpiInputsTabPage", "GPIIOConfigTabPage")
+                                                   new TreeNodeNameStruct("GPIIOConfigTabPage", "GPIIOConfigTabPage")
                                                    };
         private TreeNodeNameStruct[] tableTree = {
                                                  new TreeNodeNameStruct("pelvanix interface devices","PELVANIXInterfaceTable"),

@@ -55,9 +55,13 @@ namespace SyreDex.Tests
                 Assert.True(TestForm.WaitFor(() => Status(form, rack1) == "(online)", 12000));
 
                 standIn.Stop();
-                Assert.True(TestForm.WaitFor(() => rack1.PELVANIXQueryCount == 1, 7000));
-                Assert.Equal("(online)", Status(form, rack1));
-                Assert.True(TestForm.WaitFor(() => Status(form, rack1) == "(offline)", 7000));
+                bool onlineAfterOneMiss = false;
+                Assert.True(TestForm.WaitFor(() =>
+                {
+                    onlineAfterOneMiss |= rack1.PELVANIXQueryCount == 1 && Status(form, rack1) == "(online)";
+                    return Status(form, rack1) == "(offline)";
+                }, 12000));
+                Assert.True(onlineAfterOneMiss);
             }
             finally
             {

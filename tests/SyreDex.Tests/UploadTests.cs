@@ -83,7 +83,8 @@ namespace SyreDex.Tests
         [Fact]
         public void UpdateSendsTheSessionWithRisingProgressToCompleted()
         {
-            StandInDevice standIn = new StandInDevice { Output = null };
+            // The save takes 2.5 s, so the bar moves on while the upload waits for it
+            StandInDevice standIn = new StandInDevice { Output = null, SaveDelay = 2500 };
             standIn.Start();
             frmMain form = TestForm.Start();
             try
@@ -96,9 +97,10 @@ namespace SyreDex.Tests
                 // The form closed itself
                 Assert.False(closeEnabled);
                 Assert.Equal("Completed", entry.ProgressStateString);
-                int sending = shown.FindIndex(s => s.StartsWith("GPI ") && !s.EndsWith(" 0"));
-                int saving = shown.FindIndex(s => s.StartsWith("Waiting for PELVANIX Save") && !s.EndsWith(" 0"));
-                Assert.InRange(sending, 0, saving - 1);
+                const string WAITING = "Waiting for PELVANIX Save to Complete... ";
+                int[] percents = shown.Where(s => s.StartsWith(WAITING)).Select(s => int.Parse(s.Substring(WAITING.Length))).Distinct().ToArray();
+                Assert.True(percents.Length >= 2);
+                Assert.Equal(percents.OrderBy(p => p), percents);
 
                 // Only Rack1's inputs and outputs, addresses zero-based; TALLY1 follows the tally map
                 Assert.Equal(new[] { "DEVICE_COMMAND=SET_DEFAULT_CFG" }, Records(standIn, "DEVICE_COMMAND="));
@@ -128,7 +130,7 @@ namespace SyreDex.Tests
             try
             {
                 OpenAndConnect(form);
-                // 100 inputs take 2.5 s to send
+                // 100 inputs take 2.5 s to send, 25 ms each
                 GPIInputUnitCfg unit = Tables.gpiInputList[0];
                 for (int i = 3; i <= 100; i++)
                 {
@@ -222,7 +224,7 @@ namespace SyreDex.Tests
         }
 
         [Fact]
-        public void ATallyMapChangeShowsCommitAndACommitSendsItAndHidesIt()
+        public void AfterAnUpdateATallyMapChangeShowsCommitAndACommitSendsItAndHidesIt()
         {
             StandInDevice standIn = new StandInDevice { Output = null };
             standIn.Start();
@@ -231,9 +233,9 @@ namespace SyreDex.Tests
             {
                 OpenAndConnect(form);
                 Control commit = TestForm.Get<Control>(form, "commitButton");
-                // Loading applies the map's crosspoint, which asks for a commit already
-                frmMain.SetCommitButtonVisible(false);
-                Assert.False(commit.Visible);
+                bool closeEnabled;
+                Assert.Equal(ProgressState.COMPLETED, Upload(form, "sendTSIMenuItem_Click", null, out closeEnabled).Single().UploadState);
+                Assert.True(TestForm.WaitFor(() => !commit.Visible, 2000));
 
                 // CAM2 onto TALLY1 in the shown map
                 TreeView layouts = TestForm.Get<TreeView>(form, "layoutTree");
@@ -246,7 +248,6 @@ namespace SyreDex.Tests
                     15 + scroll.X, TallyMapGridOverlay.TALLYMAP_GRID_HEIGHT + 15 + scroll.Y, 0));
                 Assert.True(TestForm.WaitFor(() => commit.Visible, 2000));
 
-                bool closeEnabled;
                 UploadEntry entry = Upload(form, "commitButton_Click", null, out closeEnabled).Single();
 
                 Assert.Equal(ProgressState.COMPLETED, entry.UploadState);
@@ -325,10 +326,11 @@ namespace SyreDex.Tests
                 Parallel4212Device rack2 = Tables.interfaceDevice4212List[1];
                 rack2.Active = true;
                 rack2.ParallelIPAddress = "127.0.0.2";
-                // Nothing answers Rack2, which times out 5 s from now; Rack1 is connected after it,
-                // so the stand-in's reply comes to Rack1's socket, the last bound to the port
+                // Rack2 asks while nothing answers, then stops listening, so it waits until it times
+                // out 5 s from now, as a device that is off does
                 rack2.Connect();
-                TestForm.Pump(500);
+                TestForm.Pump(300);
+                rack2.CommLayerShutdown();
                 standIn.Start();
                 rack1.Connect();
                 Assert.True(TestForm.WaitFor(() => rack1.GetTransactionState() == TransactionState.TRANSACTION_OPEN, 2000));
@@ -363,6 +365,7 @@ namespace SyreDex.Tests
                 bool closeEnabled;
                 Assert.Equal(ProgressState.COMPLETED, Upload(form, "sendTSIMenuItem_Click", null, out closeEnabled).Single().UploadState);
 
+                // The device by its address; an output sourced from a device keeps no items
                 Assert.Equal(new[]
                 {
                     "GPI_OUTPUT address=0 style=3 default=0 timerPeriod=0 pulseTimeout=1 source=\"\" listType=0 items(0)=[]",

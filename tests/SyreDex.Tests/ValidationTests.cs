@@ -11,12 +11,14 @@ namespace SyreDex.Tests
         /// <summary>
         /// Runs Validate Configuration as its menu item does. While the handler waits in its dialog,
         /// a timer hands the dialog to onErrors once it lists errors, then closes it with its OK
-        /// button; message boxes are answered. Returns the number of message boxes.
+        /// button; message boxes are answered. A dialog still open after 10 s is closed. Returns
+        /// the number of message boxes.
         /// </summary>
         private static int Validate(frmMain form, Action<frmSessionValidate> onErrors = null)
         {
             int messages = 0;
             Exception failure = null;
+            DateTime end = DateTime.Now.AddSeconds(10);
             Timer timer = new Timer();
             timer.Interval = 50;
             timer.Tick += delegate
@@ -42,6 +44,10 @@ namespace SyreDex.Tests
                         }
                         TestForm.Get<Button>(dialog, "OKButton").PerformClick();
                         timer.Start();
+                    }
+                    else if (dialog != null && DateTime.Now > end)
+                    {
+                        dialog.Close();
                     }
                 }
             };
