@@ -10,15 +10,19 @@ namespace SyreDex.Tests
         [Fact]
         public void StartingTheMainFormCreatesTheTablesAndSession()
         {
-            using (frmMain form = new frmMain())
+            frmMain form = TestForm.Start();
+            try
             {
-                form.Show();
-                Application.DoEvents();
                 Assert.Same(form, frmMain.mainFormControl);
                 Assert.NotNull(Tables.interfaceDevice4212List);
                 Assert.NotNull(TSISystemList.tsiSystemList);
                 Assert.NotNull(form.uniqueIDPKTables);
+                Assert.NotNull(TestForm.Get<Session>(form, "session"));
                 Assert.Equal(GPIOutputCfg.HardcodedControlStyleList.Length, GPIOutputCfg.controlStyleList.Count);
+            }
+            finally
+            {
+                TestForm.Stop(form);
             }
         }
     }
