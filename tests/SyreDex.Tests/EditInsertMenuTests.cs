@@ -51,6 +51,27 @@ namespace SyreDex.Tests
         }
 
         [Fact]
+        public void TheShortcutsShownOnlyAsTextReachTheirHandlers()
+        {
+            frmMain form = StartOnInputs();
+            try
+            {
+                DynamicTableGridView grid = TableEditingTests.Grid(form);
+                grid.CurrentCell = grid[1, 0];
+                TestForm.Call(form, "frmMain_KeyDown", form, new KeyEventArgs(Keys.Control | Keys.Enter));
+                Assert.Equal(new[] { "CAM1", "CAM3", "CAM2" }, InputNames());
+
+                grid.CurrentCell = grid[1, 2];
+                TestForm.Call(form, "frmMain_KeyDown", form, new KeyEventArgs(Keys.Control | Keys.C));
+                Assert.Equal("CAM2", Clipboard.GetText());
+            }
+            finally
+            {
+                TestForm.Stop(form);
+            }
+        }
+
+        [Fact]
         public void TheCommandWindowInsertsOneEntryPerName()
         {
             frmMain form = StartOnInputs();
