@@ -1055,19 +1055,6 @@ namespace SyreDex
             return null;
         }
 
-        private Hashtable GetPrimaryKeyHash(object table)
-        {
-            if (table is BindingList<GPIOutputCfg>)
-            {
-                return ((GPIOutputUnitCfg)currentTableOwner).pkGPIOutputHash;
-            }
-            if (table is BindingList<GPIInputCfg>)
-            {
-                return ((GPIInputUnitCfg)currentTableOwner).pkGPIInputHash;
-            }
-            return null;
-        }
-
         private void ValidateGridCell(object sender, DataGridViewCellValidatingEventArgs e)
         {
             DynamicTableGridView grid = (DynamicTableGridView)sender;
