@@ -100,6 +100,8 @@ namespace SyreDex
         private List<TreeView> pageList = new List<TreeView>(); // List of all the pages
         
         private string file = "";
+        // The file last saved or opened, kept after the dialog resets
+        public string LastFile;
 
         #endregion // declarations
 
@@ -739,7 +741,7 @@ namespace SyreDex
                     _modified = false;
                     
                     // update the File: label in the dialog
-                    file = dlg.FileName;
+                    LastFile = file = dlg.FileName;
                     UpdateFileName();
                     // Returns true only after the file has been written; a cancelled dialog or an
                     // exception returns false.
@@ -793,7 +795,7 @@ namespace SyreDex
                         reader.Close();
 
                         // update the File: label in the dialog
-                        file = dlg.FileName;
+                        LastFile = file = dlg.FileName;
                         // The file name is updated only after a successful load.
                         UpdateFileName();
                     }

@@ -474,11 +474,6 @@ namespace SyreDex
             loadThread.Start();
         }
 
-        public bool IsSessionLoading()
-        {
-            return sessionLoading;
-        }
-
         // Raised on the loading thread
         private void session_FinishedLoad(object sender, SessionEventArgs e)
         {

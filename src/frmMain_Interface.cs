@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 
 namespace SyreDex
@@ -33,21 +32,11 @@ namespace SyreDex
         private void customizeInterfaceToolStripMenuItem_Click(object sender, EventArgs e)
         {
             EndGridEdit();
-            string interfaceFile = null;
+            string interfaceFile;
             using (frmCustomInterface customInterface = new frmCustomInterface())
             {
-                // The dialog keeps that file only in its private field, which OK clears, so it is
-                // read each time the dialog updates its File: label
-                FieldInfo fileField = typeof(frmCustomInterface).GetField("file", BindingFlags.NonPublic | BindingFlags.Instance);
-                customInterface.Controls.Find("fileLabel", true)[0].TextChanged += delegate
-                {
-                    string file = (string)fileField.GetValue(customInterface);
-                    if (!String.IsNullOrEmpty(file))
-                    {
-                        interfaceFile = file;
-                    }
-                };
                 customInterface.ShowDialog(this);
+                interfaceFile = customInterface.LastFile;
             }
             if (interfaceFile != null)
             {

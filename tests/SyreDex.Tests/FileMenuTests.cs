@@ -11,7 +11,7 @@ namespace SyreDex.Tests
         internal static void Open(frmMain form, string file, bool merge = false)
         {
             form.LoadSessionFile(file, merge);
-            Assert.True(TestForm.WaitFor(() => !form.IsSessionLoading()));
+            Assert.True(TestForm.WaitFor(() => !TestForm.Get<bool>(form, "sessionLoading")));
         }
 
         private static TreeNode Node(frmMain form, string tree, string name)
