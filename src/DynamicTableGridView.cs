@@ -8,7 +8,7 @@ namespace SyreDex
     /// <summary>
     /// The editor's table grid. It is bound to one of the configuration tables by the main form,
     /// keeps the group of cells dragged over with the mouse (for copy), and holds the settings the
-    /// main form reads when it validates, names and mirrors rows in its tree.
+    /// main form reads when it validates and names rows.
     /// </summary>
     public class DynamicTableGridView : DataGridView
     {
@@ -49,15 +49,12 @@ namespace SyreDex
         public string DynamicColumnPrefix { get; set; }
         public DynamicColumnType DynamicColumnType { get; set; }
         public DataGridViewColumn FillerColumn { get; set; }
-        // The tree node whose children mirror this grid's rows, when UpdateTree is set
         public TreeNode ParentTreeListNode { get; set; }
         public bool UpdateTree { get; set; }
         public bool PassiveValidate { get; set; }
-        // How a pasted value is checked: as a typed value (NONE), or as a GPI input or output
         public DynamicColumnCellValidationType PasteCellValidationType { get; set; }
         // The start of the names given to new rows
         public string PrefixKey { get; set; }
-        // The column that shows the row's primary key
         public int PrimaryColumnIndex { get; set; }
 
         [DefaultValue(null)]

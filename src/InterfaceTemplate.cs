@@ -27,16 +27,6 @@ namespace SyreDex
             return _mappedColumn;
         }
 
-        public int PageCount
-        {
-            get { return hiddenColumnsPerPage.Count; }
-        }
-
-        public int CurrentPage
-        {
-            get { return currentPage; }
-        }
-
         /// <summary>
         /// Sets the pages, each the indexes of the columns it hides, and shows the first. With no
         /// pages every column shows as the designer set it.

@@ -935,8 +935,17 @@ namespace SyreDex
             }
             if (resourceTableTab.TabPages.Count != 1 || resourceTableTab.TabPages[0] != page)
             {
-                resourceTableTab.TabPages.Clear();
-                resourceTableTab.TabPages.Add(page);
+                // The page goes on before the others come off: Mono moves the focus of a removed
+                // page into the tab control, which must not be empty then
+                if (!resourceTableTab.TabPages.Contains(page))
+                {
+                    resourceTableTab.TabPages.Add(page);
+                }
+                resourceTableTab.SelectedTab = page;
+                foreach (TabPage other in resourceTableTab.TabPages.Cast<TabPage>().Where(p => p != page).ToList())
+                {
+                    resourceTableTab.TabPages.Remove(other);
+                }
             }
             resourceTableTab.Visible = true;
             moreColumnsButton.Visible = grid != null;
