@@ -515,6 +515,27 @@ namespace SyreDex
             // DO NOT CALL BASE CLASS IMPLEMENTATION - AUTO NEEDED NODE SELECT/CANCEL BEHAVIOR
         }
 
+        // Mono raises NodeMouseDoubleClick from the base mouse-up handling left out above; where the
+        // runtime has not raised it before MouseDoubleClick, it is raised here
+        private bool nodeMouseDoubleClickRaised;
+
+        protected override void OnNodeMouseDoubleClick(TreeNodeMouseClickEventArgs e)
+        {
+            nodeMouseDoubleClickRaised = true;
+            base.OnNodeMouseDoubleClick(e);
+        }
+
+        protected override void OnMouseDoubleClick(MouseEventArgs e)
+        {
+            TreeNode node = GetNodeAt(e.Location);
+            if (!nodeMouseDoubleClickRaised && node != null)
+            {
+                OnNodeMouseDoubleClick(new TreeNodeMouseClickEventArgs(node, e.Button, e.Clicks, e.X, e.Y));
+            }
+            nodeMouseDoubleClickRaised = false;
+            base.OnMouseDoubleClick(e);
+        }
+
         #endregion
     }
 }

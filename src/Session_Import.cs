@@ -792,11 +792,12 @@ namespace SyreDex
                                                 if (Utils.IsNumeric(cur))
                                                 {
                                                     int colIdx = Convert.ToInt32(cur);
-                                                    // Each saved link is added, so an output keeps all of its inputs
-                                                    if (layout == TallyMapAxisOverlay.Orientation.HORIZONTAL)
-                                                        control.GetGridOverlay().ToggleCrossPoint(colIdx, rowIdx);
-                                                    else
-                                                        control.GetGridOverlay().ToggleCrossPoint(rowIdx, colIdx);
+                                                    // Each saved link is added, so an output keeps all of its inputs;
+                                                    // a link another layout already set stays set
+                                                    bool horizontal = layout == TallyMapAxisOverlay.Orientation.HORIZONTAL;
+                                                    int y = horizontal ? colIdx : rowIdx, x = horizontal ? rowIdx : colIdx;
+                                                    if (!control.GetGridOverlay().CrosspointSelected(y, x))
+                                                        control.GetGridOverlay().ToggleCrossPoint(y, x);
                                                 }
                                             }
                                         }

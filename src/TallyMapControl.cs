@@ -385,8 +385,10 @@ namespace SyreDex
             else
             {
                 // Axes fixed at the edges, the grid scrolls in the rest of the view.
-                AutoScrollMinSize = Size.Empty;
+                // Setting AutoScrollMinSize turns AutoScroll on, so it is turned off after
                 AutoScrollPosition = new Point(0, 0);
+                AutoScrollMinSize = Size.Empty;
+                AutoScroll = false;
                 int gridWidth = Math.Max(0, ClientSize.Width - axisWidth);
                 int gridHeight = Math.Max(0, ClientSize.Height - axisHeight);
                 _gridControl.AutoScroll = true;
@@ -403,6 +405,8 @@ namespace SyreDex
                 hHost.Bounds = new Rectangle(axisWidth, 0, Math.Max(0, Math.Min(hAxis.Width, visibleWidth)), axisHeight);
             }
             ResumeLayout(false);
+            // Mono shows or hides this control's scroll bars only when it lays out
+            PerformLayout();
             SyncAxesToGrid();
         }
 

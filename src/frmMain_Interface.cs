@@ -241,7 +241,7 @@ namespace SyreDex
         {
             if (right)
             {
-                Control table = resourceTableTab.TabPages.Contains(tallyMapGridTab) ? (Control)tallyMapWall : currentGridView;
+                Control table = resourceTableTab.TabPages.Contains(tallyMapGridTab) ? ((Control)tallyMapLayoutEditorControlStrip.TallyMapControl ?? tallyMapWall) : currentGridView;
                 return new Control[] { titlePanel, tableControlPanel, table };
             }
             return new Control[] { areaSelectionTab, GetCurrentTree() };
