@@ -57,6 +57,10 @@ namespace SyreDex.Tests
             try
             {
                 Open(form, TestForm.DataFile("example.tx2"));
+                // With a grid cell focused, as after a click on it
+                TableEditingTests.ClickNode(form, "hardwareTree", Node(form, "hardwareTree", "PELVANIXDevicesNode"));
+                form.Activate();
+                TableEditingTests.Grid(form).Focus();
                 TestForm.Click(form, "newToolStripMenuItem_Click");
 
                 Assert.Empty(TSISystemList.tsiSystemList);

@@ -20,13 +20,13 @@ namespace SyreDex.Tests
             return form;
         }
 
-        // Double-clicks the layout's node in the Layouts tree
+        // Double-clicks the layout's node in the Layouts tree, as the tree gets the double-click
         private static void ShowMap(frmMain form, int index)
         {
             TreeView layouts = TestForm.Get<TreeView>(form, "layoutTree");
-            TableEditingTests.ClickNode(form, "layoutTree", layouts.Nodes["tallyMapsNode"].Nodes[index]);
-            TestForm.Call(form, "layoutTree_NodeMouseDoubleClick", layouts,
-                new TreeNodeMouseClickEventArgs(layouts.Nodes["tallyMapsNode"].Nodes[index], MouseButtons.Left, 2, 0, 0));
+            TreeNode node = layouts.Nodes["tallyMapsNode"].Nodes[index];
+            TableEditingTests.ClickNode(form, "layoutTree", node);
+            TestForm.Call(layouts, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, node.Bounds.X + 2, node.Bounds.Y + 2, 0));
         }
 
         private static TallyMapControl ShownMap(frmMain form)
@@ -127,6 +127,9 @@ namespace SyreDex.Tests
                 ShowMap(form, 0);
                 Assert.Same(mapTab, tabs.SelectedTab);
                 Assert.Same(map, ShownMap(form));
+                form.Activate();
+                TestForm.Click(form, "navigateToRightControlToolStripMenuItem_Click");
+                Assert.True(map.ContainsFocus);
                 Assert.Equal(new[] { "CAM1", "CAM2" }, Names(map.GetInputAxisOverlay()));
                 Assert.Equal(new[] { "TALLY1", "TALLY2" }, Names(map.GetOutputAxisOverlay()));
                 Assert.Equal(TallyMapAxisOverlay.Orientation.VERTICAL, map.GetInputAxisOverlay().AxisOrientation);
@@ -313,6 +316,30 @@ namespace SyreDex.Tests
                 // TALLY1 keeps both of its inputs
                 Assert.Equal(new[] { "CAM1", "CAM2" }, Inputs(Tables.GetGPIOutput("Rack1::TALLY1")));
                 Assert.Equal("xx|..", Crosspoints(map));
+            }
+            finally
+            {
+                TestForm.Stop(form);
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ALinkTwoLayoutsShareIsSetWhenOpened()
+        {
+            // A second layout that also holds CAM1, TALLY1 and their link
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, File.ReadAllText(TestForm.DataFile("example.tx2"))
+                .Replace("</tally_maps>", "<tally_map_entry><name>Second</name></tally_map_entry></tally_maps>")
+                .Replace("</tally_map_layouts>", "<tally_map_entry><name>Second</name><output_device name=\"Rack1::TALLY1\" type=\"GPIOutputConfiguration\" />" +
+                    "<input_device name=\"Rack1::CAM1\" type=\"GPIInputConfiguration\" /><crosspoints y=\"0\" x=\"0\" /></tally_map_entry></tally_map_layouts>"));
+            frmMain form = TestForm.Start();
+            try
+            {
+                FileMenuTests.Open(form, file);
+
+                Assert.Equal(new[] { "CAM1" }, Inputs(Tables.GetGPIOutput("Rack1::TALLY1")));
+                Assert.Equal("x", Crosspoints(Tables.GetTallyMap("Second").GetTallyMapControl()));
             }
             finally
             {
