@@ -117,6 +117,27 @@ namespace SyreDex
             base.OnCellMouseEnter(e);
         }
 
+        // Mono never raises ColumnHeaderMouseDoubleClick; where the runtime has not raised it for a
+        // double-click on a column header, it is raised here
+        private bool columnHeaderMouseDoubleClickRaised;
+
+        protected override void OnColumnHeaderMouseDoubleClick(DataGridViewCellMouseEventArgs e)
+        {
+            columnHeaderMouseDoubleClickRaised = true;
+            base.OnColumnHeaderMouseDoubleClick(e);
+        }
+
+        protected override void OnMouseDoubleClick(MouseEventArgs e)
+        {
+            columnHeaderMouseDoubleClickRaised = false;
+            base.OnMouseDoubleClick(e);
+            HitTestInfo hit = HitTest(e.X, e.Y);
+            if (!columnHeaderMouseDoubleClickRaised && hit.Type == DataGridViewHitTestType.ColumnHeader)
+            {
+                OnColumnHeaderMouseDoubleClick(new DataGridViewCellMouseEventArgs(hit.ColumnIndex, -1, e.X - hit.ColumnX, e.Y - hit.RowY, e));
+            }
+        }
+
         /// <summary>
         /// Selects the cells of the drag-selected group.
         /// </summary>

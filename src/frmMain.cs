@@ -777,22 +777,10 @@ namespace SyreDex
             ShowNodeTable(GPIInputTree.GetNodeAt(e.X, e.Y));
         }
 
+        // The tree itself opens or closes a unit on double-click
         private void GPIInputTree_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            // A unit opens to show its inputs or outputs
-            TreeNode node = GPIInputTree.GetNodeAt(e.X, e.Y);
-            if (node != null && node.Level == 1)
-            {
-                if (node.IsExpanded)
-                {
-                    node.Collapse();
-                }
-                else
-                {
-                    node.Expand();
-                }
-            }
-            ShowNodeTable(node);
+            ShowNodeTable(GPIInputTree.GetNodeAt(e.X, e.Y));
         }
 
         private void layoutTree_MouseDown(object sender, MouseEventArgs e)
@@ -1438,6 +1426,8 @@ namespace SyreDex
             {
                 return;
             }
+            // An open editor would write its old text back over the pasted value when it closes
+            EndGridEdit();
             string[] lines = Clipboard.GetText().Replace("\r\n", "\n").TrimEnd('\n').Split('\n');
             int startColumn = currentGridView.CurrentCell.ColumnIndex;
             int row = currentGridView.CurrentCell.RowIndex;

@@ -106,7 +106,10 @@ namespace SyreDex.Tests
 
                 Clipboard.SetText("750\t30");
                 grid.CurrentCell = grid[timeout, 1];
+                // An editor open at the paste does not write its old text back when it closes
+                grid.BeginEdit(true);
                 TestForm.Click(form, "pasteToolStripMenuItem_Click");
+                grid.EndEdit();
                 Assert.Equal("750", Tables.gpiInputList[0].GPIInput[1].EventTimeOut);
                 Assert.Equal("30", Tables.gpiInputList[0].GPIInput[1].DebounceTime);
 

@@ -187,8 +187,10 @@ namespace SyreDex.Tests
                 grid[grid.Columns["MonitorStyleOutputColumn"].Index, 0].Value = "ON";
                 Assert.Equal(15, style.ResultBitmap[0]);
 
-                TestForm.AnswerDialogs(() => TestForm.Call(form, "MonitorStyleGridView_ColumnHeaderMouseDoubleClick", grid,
-                    new DataGridViewCellMouseEventArgs(2, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0))), DialogResult.OK,
+                // A double-click on the column's header, as the grid gets it
+                Rectangle header = grid.GetCellDisplayRectangle(2, -1, false);
+                TestForm.AnswerDialogs(() => TestForm.Call(grid, "OnMouseDoubleClick",
+                    new MouseEventArgs(MouseButtons.Left, 2, header.X + 5, header.Y + 5, 0)), DialogResult.OK,
                     dialog => dialog.Controls.OfType<TextBox>().Single().Text = "MIC");
                 Assert.Equal("MIC", style.InputColNameList[2]);
                 Assert.Equal("MIC", grid.Columns[2].HeaderText);
