@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -6,16 +7,29 @@ using System.Threading;
 namespace SyreDex.Communication
 {
     /// <summary>
-    /// One UDP socket with a background thread that raises OnReceive once per datagram, with the
+    /// A UDP socket with a background thread that raises OnReceive once per datagram, with the
     /// UDPNetwork as sender. Replies to anything sent from here arrive on the same socket.
+    /// Every UDPNetwork on the same fixed local port shares one socket, since the system hands a
+    /// reply to one socket of a port only; each of them is handed only the datagrams that come
+    /// from an address it has sent to.
     /// </summary>
     public class UDPNetwork
     {
         public delegate void ReceiveDataEventHandler(object sender, ReceiveEventArgs e);
         public event ReceiveDataEventHandler OnReceive;
 
-        private Socket _socket;
-        private volatile bool _shutdown;
+        // A socket and the UDPNetworks that use it
+        private class SharedSocket
+        {
+            public Socket Socket;
+            public int Port;
+            public List<UDPNetwork> Users = new List<UDPNetwork>();
+        }
+
+        private static readonly Dictionary<int, SharedSocket> _sharedSockets = new Dictionary<int, SharedSocket>();
+
+        private SharedSocket _shared;
+        private readonly List<System.Net.IPAddress> _sentTo = new List<System.Net.IPAddress>();
 
         /// <summary>
         /// Binds to an ephemeral local port.
@@ -25,27 +39,48 @@ namespace SyreDex.Communication
         }
 
         /// <summary>
-        /// Binds to the given local port on all addresses. Address reuse is on, so several
-        /// devices (and a stand-in device on this machine) can share the port.
+        /// Binds to the given local port on all addresses, or joins the socket another UDPNetwork
+        /// already has there. Address reuse is on, so a stand-in device on this machine can bind
+        /// the port too.
         /// </summary>
         public UDPNetwork(int port)
         {
-            _socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
-            _socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
-            _socket.EnableBroadcast = true;
-            _socket.Bind(new IPEndPoint(System.Net.IPAddress.Any, port));
+            lock (_sharedSockets)
+            {
+                if (port == 0 || !_sharedSockets.TryGetValue(port, out _shared))
+                {
+                    _shared = new SharedSocket { Port = port };
+                    _shared.Socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+                    _shared.Socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+                    _shared.Socket.EnableBroadcast = true;
+                    _shared.Socket.Bind(new IPEndPoint(System.Net.IPAddress.Any, port));
+                    if (port != 0)
+                    {
+                        _sharedSockets[port] = _shared;
+                    }
 
-            Thread receiveThread = new Thread(ReceiveLoop);
-            receiveThread.IsBackground = true;
-            receiveThread.Name = "UDPNetwork receive";
-            receiveThread.Start();
+                    Thread receiveThread = new Thread(ReceiveLoop);
+                    receiveThread.IsBackground = true;
+                    receiveThread.Name = "UDPNetwork receive";
+                    receiveThread.Start(_shared);
+                }
+                _shared.Users.Add(this);
+            }
         }
 
         public void Send(byte[] data, string host, int port)
         {
             try
             {
-                _socket.SendTo(data, new IPEndPoint(System.Net.IPAddress.Parse(host), port));
+                System.Net.IPAddress address = System.Net.IPAddress.Parse(host);
+                lock (_sentTo)
+                {
+                    if (!_sentTo.Contains(address))
+                    {
+                        _sentTo.Add(address);
+                    }
+                }
+                _shared.Socket.SendTo(data, new IPEndPoint(address, port));
             }
             catch (SocketException ex)
             {
@@ -62,26 +97,33 @@ namespace SyreDex.Communication
         }
 
         /// <summary>
-        /// Closes the socket without waiting for the receive thread, so it may be called from an
-        /// OnReceive handler.
+        /// Leaves the socket, and closes it when no other UDPNetwork uses it, without waiting for
+        /// the receive thread, so it may be called from an OnReceive handler.
         /// </summary>
         public void Shutdown()
         {
-            _shutdown = true;
-            _socket.Close();
+            lock (_sharedSockets)
+            {
+                if (_shared.Users.Remove(this) && _shared.Users.Count == 0)
+                {
+                    _sharedSockets.Remove(_shared.Port);
+                    _shared.Socket.Close();
+                }
+            }
         }
 
-        private void ReceiveLoop()
+        private static void ReceiveLoop(object state)
         {
+            SharedSocket shared = (SharedSocket)state;
             byte[] buffer = new byte[65536];
 
-            while (!_shutdown)
+            while (true)
             {
                 EndPoint remote = new IPEndPoint(System.Net.IPAddress.Any, 0);
                 int count;
                 try
                 {
-                    count = _socket.ReceiveFrom(buffer, ref remote);
+                    count = shared.Socket.ReceiveFrom(buffer, ref remote);
                 }
                 catch (ObjectDisposedException)
                 {
@@ -89,7 +131,7 @@ namespace SyreDex.Communication
                 }
                 catch (SocketException ex)
                 {
-                    if (_shutdown)
+                    if (shared.Users.Count == 0)
                     {
                         break;
                     }
@@ -100,10 +142,26 @@ namespace SyreDex.Communication
 
                 byte[] data = new byte[count];
                 Array.Copy(buffer, data, count);
-                if (OnReceive != null)
+                UDPNetwork[] users;
+                lock (_sharedSockets)
                 {
-                    OnReceive(this, new ReceiveEventArgs(data));
+                    users = shared.Users.ToArray();
                 }
+                foreach (UDPNetwork user in users)
+                {
+                    if (user.OnReceive != null && (shared.Port == 0 || user.HasSentTo(((IPEndPoint)remote).Address)))
+                    {
+                        user.OnReceive(user, new ReceiveEventArgs(data));
+                    }
+                }
+            }
+        }
+
+        private bool HasSentTo(System.Net.IPAddress address)
+        {
+            lock (_sentTo)
+            {
+                return _sentTo.Contains(address);
             }
         }
     }

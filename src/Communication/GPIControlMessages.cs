@@ -12,11 +12,23 @@ namespace SyreDex.Communication
         #region Fields
 
         /// <summary>
-        /// These shared instances are changed in place by every builder, so two calls made at the
-        /// same time from different threads would mix up each other's fields.
+        /// These instances are changed in place by every builder; each thread has its own, so two
+        /// uploads running at the same time do not mix up each other's fields.
         /// </summary>
-        private static GPITransportProtocol _transport = new GPITransportProtocol();
-        private static GPIControlProtocol _control = new GPIControlProtocol();
+        [ThreadStatic]
+        private static GPITransportProtocol _threadTransport;
+        [ThreadStatic]
+        private static GPIControlProtocol _threadControl;
+
+        private static GPITransportProtocol _transport
+        {
+            get { return _threadTransport ?? (_threadTransport = new GPITransportProtocol()); }
+        }
+
+        private static GPIControlProtocol _control
+        {
+            get { return _threadControl ?? (_threadControl = new GPIControlProtocol()); }
+        }
 
         #endregion Fields
 

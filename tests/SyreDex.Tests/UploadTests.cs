@@ -122,6 +122,47 @@ namespace SyreDex.Tests
         }
 
         [Fact]
+        public void TwoDevicesAreConnectedAndEachGetsItsOwnRecords()
+        {
+            StandInDevice alpha = new StandInDevice { Output = null };
+            StandInDevice bravo = new StandInDevice { Output = null, Address = "127.0.0.3" };
+            alpha.Start();
+            bravo.Start();
+            // Rack3, also active, has no device behind it
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(TestForm.DataFile("example.tx2")).Replace("</interface_device>",
+                "<interface_device_entry><active>true</active><name>Rack3</name><ip_address>127.0.0.4</ip_address></interface_device_entry></interface_device>"));
+            frmMain form = TestForm.Start();
+            try
+            {
+                FileMenuTests.Open(form, file);
+                List<Parallel4212Device> racks = Tables.interfaceDevice4212List.ToList();
+                racks[1].ParallelIPAddress = "127.0.0.3";
+                racks[1].Active = true;
+                List<string> messages = new List<string>();
+                TestForm.AnswerDialogs(() =>
+                {
+                    TestForm.Click(form, "connectPELVANIXMenuItem_Click");
+                    Assert.True(TestForm.WaitFor(() => messages.Count > 0, 8000));
+                }, DialogResult.OK, dialog => messages.Add(TestForm.Get<string>(dialog, "msgbox_text")));
+
+                Assert.Equal(new[] { "Rack3 (127.0.0.4) did not answer the connect request." }, messages);
+                Assert.Equal(new[] { racks[0], racks[1] }, form.currentPELVANIXConnections.OrderBy(d => d.Name));
+                bool closeEnabled;
+                Assert.All(Upload(form, "sendTSIMenuItem_Click", null, out closeEnabled), e => Assert.Equal(ProgressState.COMPLETED, e.UploadState));
+                Assert.Equal(new[] { "address=0", "address=1" }, Records(alpha, "GPI_INPUT ").Select(r => r.Substring(10, 9)));
+                Assert.Equal(new[] { "address=4" }, Records(bravo, "GPI_INPUT ").Select(r => r.Substring(10, 9)));
+            }
+            finally
+            {
+                alpha.Stop();
+                bravo.Stop();
+                TestForm.Stop(form);
+                System.IO.File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void CancelStopsTheUploadAndShowsItCancelled()
         {
             StandInDevice standIn = new StandInDevice { Output = null };
