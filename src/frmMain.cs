@@ -1359,6 +1359,8 @@ namespace SyreDex
             {
                 style.InputColNameList[e.ColumnIndex] = name;
                 column.HeaderText = name;
+                // Mono does not repaint a header whose text changed
+                MonitorStyleGridView.Invalidate();
                 SetModifiedSession(true);
             }
         }
