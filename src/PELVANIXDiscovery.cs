@@ -171,6 +171,10 @@ namespace SyreDex
                                             if (d4212.ParallelIPAddress == (String)ht[FIELD_PELVANIX_IPADDRESS])
                                             {
                                                 device = d4212;
+                                                // Any reply, even one with an unknown state, counts
+                                                // as a response and clears the missed-query count,
+                                                // under the lock the timer takes to raise it.
+                                                device.PELVANIXQueryCount = 0;
                                                 break;
                                             }
                                         }
@@ -178,10 +182,6 @@ namespace SyreDex
 
                                     if (device != null)
                                     {
-                                        // Any reply, even one with an unknown state, counts as a
-                                        // response and clears the missed-query count.
-                                        device.PELVANIXQueryCount = 0;
-
                                         // Update the text for future use
                                         String onlineState = (String)ht[FIELD_PELVANIX_STATE];
                                         if (onlineState == "ONLINE")

@@ -25,6 +25,7 @@ namespace SyreDex
             string version = "";
             Exception ex = null;
             ReadStatus status;
+            _exception = null;
 
             try
             {
@@ -197,8 +198,6 @@ namespace SyreDex
             {
                 result = false;
                 Trace.WriteException(e);
-                // _exception is set only on failure and is never cleared, so a later successful
-                // load still passes the earlier exception in its event args.
                 _exception = e;
             }
             finally
@@ -231,8 +230,8 @@ namespace SyreDex
             string name = null;
             string ipAddress = null;
             bool active = false;
-            // Field values carry over between entries. An entry with no name or ip_address
-            // inherits the value from the entry before it.
+            // Field values are cleared as each entry starts, so a field an entry omits is not
+            // taken from the entry before it.
             bool entry_started = false;
 
             try
@@ -257,6 +256,8 @@ namespace SyreDex
                                     if (name1 == elementToRead + "_entry")
                                     {
                                         entry_started = true;
+                                        name = ipAddress = null;
+                                        active = false;
                                     }
                                     else
                                     {
@@ -645,18 +646,10 @@ namespace SyreDex
                                     reader.ReadEndElement();
                                     break;
                                 default:
-                                    // An unknown non-empty element is skipped only when there is
-                                    // no map. With a map the reader does not move here. This is
-                                    // because break exits the switch without any Read.
-                                    if (tallyMap == null)
-                                    {
-                                        reader.Skip();
-                                        break;
-                                    }
-                                    else
-                                    {
-                                        break;
-                                    }
+                                    // An unknown non-empty element is skipped, with or without a
+                                    // map.
+                                    reader.Skip();
+                                    break;
                             }
                         }
                         else if (reader.NodeType == XmlNodeType.EndElement)
@@ -825,8 +818,7 @@ namespace SyreDex
 
         /// <summary>
         /// Reads tally_map_layouts and hands each entry to ReadTallyMapLayoutEntry. The section is
-        /// optional. Child elements other than entries are never consumed, so an unexpected one
-        /// would stall this loop.
+        /// optional. Child elements other than entries are skipped.
         /// </summary>
         private bool LoadSessionTallyMapLayouts(XmlTextReader reader, ref Exception ex)
         {
@@ -858,6 +850,9 @@ namespace SyreDex
                                         {
                                             throw ex;
                                         }
+                                        break;
+                                    default:
+                                        reader.Skip();
                                         break;
                                 }
                             }

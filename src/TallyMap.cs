@@ -41,7 +41,8 @@ namespace SyreDex
             _tallyMapHashTable = new Hashtable();   // hash of hash tables
       
             // default font name, size
-            this.ProfilePanelCollapsed = true;
+            // Set through the field, so building a map does not mark the session modified.
+            _profilePanelCollapsed = true;
             this.InputAxisFontName = "Arial";
             this.OutputAxisFontName = "Arial";
             this.InputAxisFontSize = 9;

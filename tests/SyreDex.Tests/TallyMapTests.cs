@@ -327,11 +327,13 @@ namespace SyreDex.Tests
         [Fact]
         public void ALinkTwoLayoutsShareIsSetWhenOpened()
         {
-            // A second layout that also holds CAM1, TALLY1 and their link
+            // A second layout that also holds CAM1, TALLY1 and their link; elements the loader
+            // does not know, in the layouts and in this layout, are passed over
             string file = Path.GetTempFileName();
             File.WriteAllText(file, File.ReadAllText(TestForm.DataFile("example.tx2"))
                 .Replace("</tally_maps>", "<tally_map_entry><name>Second</name></tally_map_entry></tally_maps>")
-                .Replace("</tally_map_layouts>", "<tally_map_entry><name>Second</name><output_device name=\"Rack1::TALLY1\" type=\"GPIOutputConfiguration\" />" +
+                .Replace("</tally_map_layouts>", "<layout_note>x</layout_note><tally_map_entry><name>Second</name><note><text>x</text></note>" +
+                    "<output_device name=\"Rack1::TALLY1\" type=\"GPIOutputConfiguration\" />" +
                     "<input_device name=\"Rack1::CAM1\" type=\"GPIInputConfiguration\" /><crosspoints y=\"0\" x=\"0\" /></tally_map_entry></tally_map_layouts>"));
             frmMain form = TestForm.Start();
             try
