@@ -34,9 +34,6 @@ namespace SyreDex
                 IDictionaryEnumerator enumerator = ht.GetEnumerator();
                 while (enumerator.MoveNext())
                 {
-                    // Name hashes can also hold a bare table entry instead of a NameKey (Remove
-                    // and RemoveAt write entries directly), so the type test is required before
-                    // the cast.
                     if (enumerator.Value is Tables.NameKey)
                     {
                         Tables.NameKey nameKeyEntry = (Tables.NameKey)enumerator.Value;
@@ -59,7 +56,8 @@ namespace SyreDex
                                                        gpiOutList, "GPI Output Units",
                                                        gpiInputList, "GPI Input Units",
                                                        tallyMapList, "Tally Map Layouts",
-                                                       gpiCfgControlExprList, "GPI Control Expressions"};
+                                                       gpiCfgControlExprList, "GPI Control Expressions",
+                                                       gpiMonitoringStyleList, "Monitoring Styles"};
 
             object knownTable = null;
             string displayableType = "<unknown>";
@@ -293,10 +291,11 @@ namespace SyreDex
                     else
                     {
                         tableList[idx] = entryToAdd;
+                        // The replaced entry's name goes first, then the new entry takes its own
+                        // name, over any other entry that held it.
+                        _nameHash.Remove(((ITableEntry)hashTable[parsedEntry.PrimaryKey]).PrimaryName);
                         hashTable[parsedEntry.PrimaryKey] = entryToAdd;
                         NameKey nameKeyTable = new NameKey {Name = parsedEntry.PrimaryName, Entry = entryToAdd};
-                        // Replacing by name overwrites any other entry that held the same name;
-                        // the earlier NameKey for the old name is left in place.
                         _nameHash[parsedEntry.PrimaryName] = nameKeyTable;
                     }
                 }
@@ -380,6 +379,7 @@ namespace SyreDex
                     // list gives -1, and the assignment that follows throws.
                     int idx = tableList.IndexOf(hashTable[parsedEntry.PrimaryKey]);
                     tableList[idx] = entryToAdd;
+                    _nameHash.Remove(((ITableEntry)hashTable[parsedEntry.PrimaryKey]).PrimaryName);
                     hashTable[parsedEntry.PrimaryKey] = entryToAdd;
                     NameKey nameKeyTable = new NameKey {Name = parsedEntry.PrimaryName, Entry = entryToAdd};
                     _nameHash[parsedEntry.PrimaryName] = nameKeyTable;
@@ -422,17 +422,24 @@ namespace SyreDex
             Hashtable nameHash = null;
             if (((IList)table).Count > 0)
             {
-                // For per-unit lists only the key hash is taken here, so their name hashes are not
-                // updated on this path.
+                // Per-unit lists take both hashes from the unit of their first item, if it has one.
                 if (table is BindingList<GPIOutputCfg>)
                 {
                     GPIOutputUnitCfg parentTable = ((BindingList<GPIOutputCfg>)table)[0].GPIOutputUnit;
-                    hashTable = parentTable.pkGPIOutputHash;
+                    if (parentTable != null)
+                    {
+                        hashTable = parentTable.pkGPIOutputHash;
+                        nameHash = parentTable.nameGPIOutputHash;
+                    }
                 }
                 else if (table is BindingList<GPIInputCfg>)
                 {
                     GPIInputUnitCfg parentTable = ((BindingList<GPIInputCfg>)table)[0].GPIInputUnit;
-                    hashTable = parentTable.pkGPIInputHash;
+                    if (parentTable != null)
+                    {
+                        hashTable = parentTable.pkGPIInputHash;
+                        nameHash = parentTable.nameGPIInputHash;
+                    }
                 }
                 else
                 {
@@ -461,8 +468,8 @@ namespace SyreDex
                     if (nameHash != null)
                     {
                         // After dropping the name, the first other entry whose name is not yet
-                        // indexed is stored under the removed name as a bare entry rather than a
-                        // NameKey.
+                        // indexed, such as one that shared the removed name, is indexed under its
+                        // own name.
                         nameHash.Remove(parsedEntry.PrimaryName);
                         foreach (ITableEntry testedEntry in (IList)table)
                         {
@@ -470,7 +477,7 @@ namespace SyreDex
                             {
                                 if (!nameHash.ContainsKey(testedEntry.PrimaryName))
                                 {
-                                    nameHash[parsedEntry.PrimaryName] = testedEntry;
+                                    nameHash[testedEntry.PrimaryName] = new NameKey {Name = testedEntry.PrimaryName, Entry = testedEntry};
                                     break;
                                 }
                             }
@@ -544,7 +551,7 @@ namespace SyreDex
                                         table.ToString());
                         }
                         // Unlike Remove, this skips the name update when the removed entry has no
-                        // name, and it also fixes the name hash for per-unit lists.
+                        // name.
                         if (nameHash != null && !string.IsNullOrEmpty(parsedEntry.PrimaryName))
                         {
                             nameHash.Remove(parsedEntry.PrimaryName);
@@ -554,7 +561,7 @@ namespace SyreDex
                                 {
                                     if (!nameHash.ContainsKey(testedEntry.PrimaryName))
                                     {
-                                        nameHash[parsedEntry.PrimaryName] = testedEntry;
+                                        nameHash[testedEntry.PrimaryName] = new NameKey {Name = testedEntry.PrimaryName, Entry = testedEntry};
                                         break;
                                     }
                                 }
@@ -625,8 +632,7 @@ namespace SyreDex
                     {
                         if (tableEntry.nameGPIOutputHash.ContainsKey(deviceIDStr))
                         {
-                            // This cast assumes the hash holds a NameKey. An entry written
-                            // directly by Remove or RemoveAt would fail it.
+                            // Every writer of the name hashes stores a NameKey.
                             NameKey nameKeyTable = (NameKey)tableEntry.nameGPIOutputHash[deviceIDStr];
                             return (GPIOutputCfg)(nameKeyTable.Entry);
                         }

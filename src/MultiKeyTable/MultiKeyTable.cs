@@ -170,9 +170,8 @@ namespace MultiKeyTable
             while (colLevelEnumerator.MoveNext())
             {
                 Hashtable ct = (Hashtable)colLevelEnumerator.Value;
-                // A column key mapped to null makes this line throw, unlike the other lookups,
-                // which check for null.
-                if (ct.ContainsKey(rowKey))
+                // A column key mapped to null, as a renamed missing column is, holds no cells.
+                if (ct != null && ct.ContainsKey(rowKey))
                 {
                     if(ct[rowKey] != null)
                     {
@@ -191,9 +190,11 @@ namespace MultiKeyTable
             {
 
                 Hashtable colLevelHash = (Hashtable)columnLevelHash[rp.colKey];
-                // If newRowKey already exists in a column, its value is overwritten.
-                colLevelHash[newRowKey] = colLevelHash[oldRowKey];
+                // If newRowKey already exists in a column, its value is overwritten; an equal key
+                // keeps it.
+                object value = colLevelHash[oldRowKey];
                 colLevelHash.Remove(oldRowKey);
+                colLevelHash[newRowKey] = value;
             }
             Trace.Write("Dynamic table: Renamed row key from " + oldRowKey + " to " + newRowKey);
         }

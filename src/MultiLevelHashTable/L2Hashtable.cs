@@ -53,9 +53,8 @@ namespace MultiLevelHashTable
 			if(htTemp.ContainsKey(firstLevelKey)){
 				htTemp = (Hashtable) htTemp[firstLevelKey];
 				if(htTemp.ContainsKey(secondLevelKey)){
-					// Compares with == on object, so this is reference equality; two boxed ints or
-					// separate equal strings built at runtime will not match.
-					return (htTemp[secondLevelKey] == value) ? true : false;
+					// Compares by value, so an equal boxed int or string built at runtime matches.
+					return Equals(htTemp[secondLevelKey], value);
 				}
 				return false;
 			}
@@ -180,7 +179,7 @@ namespace MultiLevelHashTable
 
 		/// <summary>
 		/// Only string keys are renamed; other key types are silently ignored. Renaming onto an
-		/// existing key replaces that column's table.
+		/// existing key replaces that column's table; renaming a key to itself keeps it.
 		/// </summary>
 		public void RenameLevel1Key(object oldKey, object newKey)
 		{
@@ -188,8 +187,9 @@ namespace MultiLevelHashTable
 			{
 				if(_hash.ContainsKey(oldKey))
 				{
-					_hash[newKey] = _hash[oldKey];
+					object column = _hash[oldKey];
 					_hash.Remove(oldKey);
+					_hash[newKey] = column;
 					System.Diagnostics.Trace.Write("Dynamic column: Rename col from " + oldKey + " -> " + newKey);
 				}
 			} 
@@ -207,8 +207,9 @@ namespace MultiLevelHashTable
 					Hashtable htTemp = (Hashtable) ide.Value;
 					if((htTemp != null) && (htTemp.ContainsKey(oldKey)))
 					{
-						htTemp[newKey] = htTemp[oldKey];
+						object value = htTemp[oldKey];
 						htTemp.Remove(oldKey);
+						htTemp[newKey] = value;
 					}
 				}
 

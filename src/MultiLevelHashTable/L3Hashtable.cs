@@ -147,9 +147,10 @@ namespace MultiLevelHashTable
                             if ((nextHashL3 != null) && nextHashL3.ContainsKey(oldKey))
                             {
                                 // If newKey already exists in the same table, its value is
-                                // overwritten by the old key's value.
-                                nextHashL3[newKey] = nextHashL3[oldKey];
+                                // overwritten by the old key's value; an equal key keeps it.
+                                object value = nextHashL3[oldKey];
                                 nextHashL3.Remove(oldKey);
+                                nextHashL3[newKey] = value;
                             }
                         }
                     }

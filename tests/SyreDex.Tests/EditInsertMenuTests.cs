@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -128,6 +129,7 @@ namespace SyreDex.Tests
         public void RemoveRowRemovesTheSelectedRowsAndTheirNodes()
         {
             frmMain form = StartOnInputs();
+            string file = Path.GetTempFileName();
             try
             {
                 DynamicTableGridView grid = TableEditingTests.Grid(form);
@@ -137,10 +139,24 @@ namespace SyreDex.Tests
                 Assert.Equal(new[] { "CAM2" }, InputNames());
                 Assert.False(Tables.gpiInputList[0].nameGPIInputHash.ContainsKey("CAM1"));
                 Assert.Single(TestForm.Get<TreeView>(form, "GPIInputTree").Nodes["GPIInputCfgNode"].Nodes[0].Nodes);
+
+                // Of two outputs loaded as TALLY1, the second is renamed TALLY3 and removed: the
+                // first is found again by its name and the removed name by none
+                File.WriteAllText(file, File.ReadAllText(TestForm.DataFile("example.tx2")).Replace(">TALLY2<", ">TALLY1<"));
+                TestForm.Click(form, "newToolStripMenuItem_Click");
+                FileMenuTests.Open(form, file);
+                TableEditingTests.ClickNode(form, "GPIInputTree", TestForm.Get<TreeView>(form, "GPIInputTree").Nodes["GPIOutCfgNode"].Nodes[0]);
+                Assert.True(TableEditingTests.TypeIntoCell(grid = TableEditingTests.Grid(form), "GPIOutNameColumn", 1, "TALLY3"));
+                grid.CurrentCell = grid[2, 1];
+                TestForm.Click(form, "removeRowToolStripMenuItem_Click");
+
+                Assert.Same(Tables.gpiOutList[0].GPIOutput.Single(), Tables.GetGPIOutput("Rack1::TALLY1"));
+                Assert.Null(Tables.GetGPIOutput("Rack1::TALLY3"));
             }
             finally
             {
                 TestForm.Stop(form);
+                File.Delete(file);
             }
         }
 
