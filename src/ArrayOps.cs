@@ -34,12 +34,11 @@ namespace SyreDex
             {
                 if (src.Length > 0)
                 {
-                    byte[] newBuffer = new byte[dest.Length + src.Length];
-                    Array.Copy(dest, newBuffer, dest.Length);
                     byte[] srcBuffer = Encoding.Default.GetBytes(src.ToCharArray());
-                    // Copies src.Length bytes, which assumes one byte per character in the default
-                    // code page.
-                    Array.Copy(srcBuffer, 0, newBuffer, dest.Length, src.Length);
+                    // Sized by the encoded bytes, which can be more than one per character.
+                    byte[] newBuffer = new byte[dest.Length + srcBuffer.Length];
+                    Array.Copy(dest, newBuffer, dest.Length);
+                    Array.Copy(srcBuffer, 0, newBuffer, dest.Length, srcBuffer.Length);
                     dest = newBuffer;
                 }
             }
@@ -51,11 +50,11 @@ namespace SyreDex
             byte[] newBuffer = null;
             if (src != null && src.Length > 0)
             {
-                newBuffer = new byte[dest.Length + src.Length  + 1];
-                Array.Copy(dest, newBuffer, dest.Length);
                 byte[] srcBuffer = Encoding.Default.GetBytes(src.ToCharArray());
+                newBuffer = new byte[dest.Length + srcBuffer.Length  + 1];
+                Array.Copy(dest, newBuffer, dest.Length);
                 // The terminator slot is left at its default of zero by the new array.
-                Array.Copy(srcBuffer, 0, newBuffer, dest.Length, src.Length);
+                Array.Copy(srcBuffer, 0, newBuffer, dest.Length, srcBuffer.Length);
             }
             else
             {

@@ -218,8 +218,10 @@ namespace SyreDex
                             }
                         }
                     }
-                    else
+                    // A '(' that starts no command is ordinary text and passes through the window.
+                    if (!JLAcommand && !ACommand && !AFCommand)
                     {
+                        tempDisplayText += previousCharArray[0];
                         previousCharArray[0] = previousCharArray[1];
                         previousCharArray[1] = cellText[i].ToString();
                     }

@@ -45,7 +45,7 @@ namespace SyreDex
 		private OperatorTypes _operatorType = OperatorTypes.NONE;
 		private ItemListTypes _listType;
 		private string _expression;
-		private string[] _expressionItems;
+		private string[] _expressionItems = new string[0];
 
 		/// <summary>
 		/// Items that are empty or null are not counted, e.g. "1,,3" gives 2.

@@ -430,8 +430,8 @@ namespace SyreDex
 
             foreach (GPICfgControlStyleTTableEntry entry in _gpiControlStyletruthTable)
             {
-                // Rows with an empty comment leave any existing list entry untouched. Only
-                // non-empty comments replace the stored text for that row index.
+                // A row with an empty comment drops its list entry. A non-empty comment replaces
+                // the stored text for that row index.
                 if (!String.IsNullOrEmpty(entry.Comment))
                 {
                     if (CommentList.ContainsKey(entry.EntryIndex))
@@ -440,6 +440,10 @@ namespace SyreDex
                     }
 
                     CommentList.Add(entry.EntryIndex, entry.Comment);
+                }
+                else
+                {
+                    CommentList.Remove(entry.EntryIndex);
                 }
             }
         }

@@ -43,8 +43,9 @@ namespace SyreDex
 			set
 			{
 				this._zeroBasedAddress = value;
-				// A non-numeric stored string keeps its text but maps to the value -1.
-				_zeroBasedAddressValue = Utils.IsNumeric(_zeroBasedAddress) ? Convert.ToInt32(_zeroBasedAddress) : -1;
+				// A non-numeric stored string keeps its text but maps to the value -1; null clears
+				// the address.
+				_zeroBasedAddressValue = _zeroBasedAddress == null ? (int?)null : Utils.IsNumeric(_zeroBasedAddress) ? Convert.ToInt32(_zeroBasedAddress) : -1;
 			}
 		}
 		private int? _zeroBasedAddressValue;

@@ -195,10 +195,7 @@ namespace SyreDex
             get { return _controlStyleName; }
             set
             {
-                // Every assignment first copies the current name into the original style, so a
-                // single set already acts as a one-step backup. It also means
-                // RestoreOriginalSettings overwrites the backup with the value it replaces.
-                _oringinalControlStyle = _controlStyleName;
+                // The original style is kept by BackupOriginalSettings alone.
                 _controlStyleName = value;
                 _controlStyleIdx = -1;  // default to not found
                 for (int i = 0; i < controlStyleList.Count; i++)
@@ -270,9 +267,6 @@ namespace SyreDex
             get { return _controlSourceDevice; }
             set 
             {
-                // As with the style, each assignment moves the previous device into the original
-                // slot before replacing it.
-                _originalSourceDevice = _controlSourceDevice; 
                 _controlSourceDevice = value; 
             }
         }
@@ -491,8 +485,6 @@ namespace SyreDex
             // target list from the current device. The item text is parsed back with the same base
             // rule the getter used.
             this.ControlSourceItem = this.OriginalControlSourceItem;
-            // This also overwrites OringinalControlStyle with the style being replaced, because
-            // the name setter saves the previous value.
             this.ControlStyleName = this.OringinalControlStyle;
         }
 

@@ -170,9 +170,8 @@ namespace SyreDex
                         // we've got a level in this 
                         // Srouter::lev1
                         int cIdx = name.IndexOf("::");
-                        // This expects the drag-drop order "dev::IN[lev]". In the standard order
-                        // "dev[lev]::IN" the '[' comes before "::", which makes the Substring
-                        // length negative and throws.
+                        // This expects the drag-drop order "dev::IN[lev]"; the standard order
+                        // "dev[lev]::IN" is read below.
                         if (cIdx > 0)
                         {
                             // there's a level and an input
@@ -191,6 +190,15 @@ namespace SyreDex
                             deviceName = name.Substring(0, idx);
                             return true;
                         } // else omit it
+                    }
+                    // Standard order "dev[lev]::IN": the level closes just before "::".
+                    else if (idx > 0 && name.IndexOf("]::") > idx)
+                    {
+                        int cIdx = name.IndexOf("]::");
+                        IOString = name.Substring(cIdx + 3);
+                        level = name.Substring(idx + 1, cIdx - (idx + 1));
+                        deviceName = name.Substring(0, idx);
+                        return true;
                     }
                }
 

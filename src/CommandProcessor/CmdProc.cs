@@ -44,8 +44,8 @@ namespace SyreDex.CommandProcessor
         }
         /// <summary>
         /// Returns true only when both ends are non-empty and, for ALPHA, each end is a single
-        /// ASCII letter and the start does not come after the end. NUMERIC ranges are not checked
-        /// here, so GenerateNames has to handle a start greater than the end.
+        /// ASCII letter and the start does not come after the end. For NUMERIC both ends must be
+        /// numbers that fit an Int32; GenerateNames has to handle a start greater than the end.
         /// </summary>
         bool ValidateRange(String minRange, String maxRange, RangeType rtype)
         {
@@ -58,8 +58,9 @@ namespace SyreDex.CommandProcessor
 
             if (rtype == RangeType.NUMERIC)
             {
-                // All numeric ranges are assumed value
-                return true;
+                // Quoted text left in the start, or too many digits, is not a valid range
+                int number;
+                return Int32.TryParse(minRange, out number) && Int32.TryParse(maxRange, out number);
             }
             else if ( rtype == RangeType.ALPHA )
             {
@@ -458,10 +459,13 @@ namespace SyreDex.CommandProcessor
             String rightStartStr;
             int rightStartInt;
 
+            // Braces in the prefix or level are literal text in the format strings below
+            prefix = prefix.Replace("{", "{{").Replace("}", "}}");
+            level = level.Replace("{", "{{").Replace("}", "}}");
+
             if (rtype == RangeType.NUMERIC)
             {
-                // Convert.ToInt32 throws on a number that overflows Int32. Only digits reach this
-                // point, so a bad format cannot occur.
+                // ValidateRange has checked that both ends are Int32 numbers.
                 startRangeInt = Convert.ToInt32(startRange);
                 endRangeInt = Convert.ToInt32(endRange);
 

@@ -186,6 +186,9 @@ namespace SyreDex.Tests
 
                 grid[grid.Columns["MonitorStyleOutputColumn"].Index, 0].Value = "ON";
                 Assert.Equal(15, style.ResultBitmap[0]);
+                // A cleared comment is dropped from the style
+                Assert.True(TypeIntoCell(grid, "MonStyleGridViewCommentCol", 3, ""));
+                Assert.False(style.CommentList.ContainsKey(3));
 
                 // A double-click on the column's header, as the grid gets it
                 Rectangle header = grid.GetCellDisplayRectangle(2, -1, false);
