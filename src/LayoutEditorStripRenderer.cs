@@ -18,7 +18,7 @@ namespace SyreDex
 
 			// The dark bottom edge is drawn first, so the two fills that follow paint over it
 			// within the bounds.
-			g.DrawLine(new Pen(Color.DimGray), r.X, r.Y + r.Height - 1, r.X + r.Width, r.Y + r.Height - 1);
+			g.DrawLine(Pens.DimGray, r.X, r.Y + r.Height - 1, r.X + r.Width, r.Y + r.Height - 1);
 			// The translucent dark fill goes down first and the light-to-transparent vertical
 			// gradient is layered on top of it.
 			g.FillRectangle(blackbrush, r);
@@ -68,14 +68,16 @@ namespace SyreDex
 
 				// The 1 px inset and 3 px shrink keep the rounded fill and its border inside the
 				// item bounds, e.g. a 24x24 button gets a 21x21 shape at (1,1).
-				UIGraphics.DrawFilledRoundRect(g, new Pen(Color.Transparent,4),
+				using (Pen fillBorder = new Pen(Color.Transparent,4))
+				UIGraphics.DrawFilledRoundRect(g, fillBorder,
 				linearBr, r.X+1, r.Y+1, r.Width-3, r.Height-3,3);
 
 
 				// Draw a rounded rectangle with a somewhat bright
 				// border
+				using (Pen border = new Pen(Color.FromArgb(70, Color.White), 1))
 				UIGraphics.DrawRoundRect(g,
-					new Pen(Color.FromArgb(70, Color.White), 1),
+					border,
 					r.X + 1,
 					r.Y + 1,
 					r.Width - 3,
@@ -92,11 +94,12 @@ namespace SyreDex
 		/// </summary>
 		protected override void OnRenderSeparator(ToolStripSeparatorRenderEventArgs e)
 		{
-			e.Graphics.DrawLine(new Pen(Color.DimGray),
+			e.Graphics.DrawLine(Pens.DimGray,
 					new Point(3, 4),
 					new Point(3, e.Item.Height - 6));
 
-			e.Graphics.DrawLine(new Pen(Color.FromArgb(100, Color.Indigo)),
+			using (Pen etch = new Pen(Color.FromArgb(100, Color.Indigo)))
+			e.Graphics.DrawLine(etch,
 					new Point(4, 4),
 					new Point(4, e.Item.Height - 6));
 		}

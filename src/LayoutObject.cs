@@ -265,8 +265,7 @@ namespace SyreDex
         }
 
         /// <summary>
-        /// Edge zones leave out the corner squares so a point maps to one handle. The E and W tests
-        /// below use &lt;= on the bottom limit, so their last row overlaps the bottom corner zones.
+        /// Edge zones leave out the corner squares so a point maps to one handle.
         /// </summary>
         public bool InNStretch(Point p)
         {
@@ -287,7 +286,7 @@ namespace SyreDex
         public bool InEStretch(Point p)
         {
             if (p.X < _area.X + _area.Width && p.X >= _area.X + _area.Width - BOUNDARY_MARGIN
-                     && p.Y >= _area.Y + BOUNDARY_MARGIN && p.Y <= _area.Y + _area.Height - BOUNDARY_MARGIN)
+                     && p.Y >= _area.Y + BOUNDARY_MARGIN && p.Y < _area.Y + _area.Height - BOUNDARY_MARGIN)
                 return true;
             return false;
         }
@@ -295,7 +294,7 @@ namespace SyreDex
         public bool InWStretch(Point p)
         {
             if (p.X >= _area.X && p.X < _area.X + BOUNDARY_MARGIN
-                     && p.Y >= _area.Y + BOUNDARY_MARGIN && p.Y <= _area.Y + _area.Height - BOUNDARY_MARGIN)
+                     && p.Y >= _area.Y + BOUNDARY_MARGIN && p.Y < _area.Y + _area.Height - BOUNDARY_MARGIN)
                 return true;
             return false;
         }

@@ -404,7 +404,8 @@ namespace SyreDex
                             }
                         }
                         // Header rows never become selected; a click on one only toggles expansion
-                        // when it hits the glyph.
+                        // when it hits the glyph, and the mouse-down selection of it is undone.
+                        UnselectNode(clickedNode);
                         return;
                     }
 

@@ -304,6 +304,8 @@ namespace SyreDex
             }
             else if (e.Button == MouseButtons.Right) {
                 rightClickGridIndex = GetHitPointIndexes(p);
+                // The menu of the previous right-click is released as it is replaced.
+                rightClickMenu?.Dispose();
                 rightClickMenu = new ContextMenuStrip();
                 rightClickMenu.Closing += rightClickMenu_Closing;
                 rightClickMenu.Items.Add(new ToolStripMenuItem("&Switch Input and Output Axis", null, new EventHandler(FlipAxis)));
@@ -425,6 +427,7 @@ namespace SyreDex
                 gp.Dispose();
     
                 gp = UIGraphics.MakeRoundedRect(hAxisBoundary.X + gridBoundary.Width - TALLYMAP_GRID_WIDTH + 9, gridBoundary.Y, TALLYMAP_GRID_HEIGHT, gridBoundary.Height + 5, 5);
+                pgb.Dispose();
                 pgb = new PathGradientBrush(gp);
                 pgb.CenterColor = Color.Black;
                 pgb.SurroundColors = new Color[] { Color.FromArgb(30, Color.Black) };
@@ -435,14 +438,15 @@ namespace SyreDex
                 gp = null;
 
                 // Draw the background shading for the grid.
-                g.FillRectangle(new LinearGradientBrush(hAxisBoundary, Color.FromArgb(70, 73, 80), Color.FromArgb(60, 60, 70), LinearGradientMode.Vertical), gridBoundary);
+                using (LinearGradientBrush background = new LinearGradientBrush(hAxisBoundary, Color.FromArgb(70, 73, 80), Color.FromArgb(60, 60, 70), LinearGradientMode.Vertical))
+                    g.FillRectangle(background, gridBoundary);
 
                 int yPos;
                 for (yPos = gridTop; yPos <= gridBottom; yPos += TALLYMAP_GRID_HEIGHT)
-                    g.DrawLine(new Pen(Color.Black), gridLeft, yPos, gridRight, yPos);
+                    g.DrawLine(Pens.Black, gridLeft, yPos, gridRight, yPos);
                 int xPos;
                 for (xPos = gridLeft; xPos <= gridRight; xPos += TALLYMAP_GRID_WIDTH)
-                    g.DrawLine(new Pen(Color.Black), xPos, gridTop, xPos, gridBottom);
+                    g.DrawLine(Pens.Black, xPos, gridTop, xPos, gridBottom);
               
                 // If we have scrolled the matrix down beyond the edge of the horizontal axis, then this is the condition to draw
                 // the up scrolling axis arrows.
@@ -559,7 +563,8 @@ namespace SyreDex
                             else
                                 buttonSpecularHighlightBrush = new LinearGradientBrush(clippingBoundary, Color.FromArgb(20, 50, 50, 50), Color.FromArgb(180, 220, 220, 250), -90);
                             if (axisItemProperty.IsLocked())
-                                g.FillRectangle(new SolidBrush(Color.FromArgb(100, Color.Black)), shadedButtonRectangle);
+                                using (SolidBrush lockedShading = new SolidBrush(Color.FromArgb(100, Color.Black)))
+                                    g.FillRectangle(lockedShading, shadedButtonRectangle);
                             
                             // Draw drop shadow before filling the sphere.
                             GraphicsPath shadowGraphicsPath = new GraphicsPath();
@@ -576,7 +581,8 @@ namespace SyreDex
                             // Fill a sphere and the specular highlight.
                             g.FillEllipse(solidButtonBrush, buttonRectangle);
                             g.FillEllipse(buttonSpecularHighlightBrush, clippingBoundary);
-                            g.DrawEllipse(new Pen(Color.FromArgb(30, 30, 30), 1), buttonRectangle);
+                            using (Pen outline = new Pen(Color.FromArgb(30, 30, 30), 1))
+                                g.DrawEllipse(outline, buttonRectangle);
 
                             // Perform necessary cleanup.
                             solidButtonBrush.Dispose();
@@ -830,6 +836,7 @@ namespace SyreDex
                 }
             }
             // Set the graphics transform so that drawing takes place relative to the new viewing window location.
+            mx.Dispose();
             mx = new Matrix(1, 0, 0, 1, x, y);
             if (result != null) {
                 result.moveResult = retFlag;

@@ -231,9 +231,12 @@ namespace SyreDex
 			StringFormat cdr = new StringFormat(); 
 			cdr.LineAlignment = StringAlignment.Center; 
 			int alpha = 128;
-			g.FillRectangle(new SolidBrush(Color.FromArgb(alpha, Color.White)), textRect);
-			g.DrawString(text, font, new SolidBrush(Color.FromArgb(153, Color.Black)), textRect, cdr); 
-			g.DrawRectangle(new Pen(Color.Gray), textRect.X, textRect.Y, textRect.Width, textRect.Height); 
+			using (SolidBrush fill = new SolidBrush(Color.FromArgb(alpha, Color.White)))
+				g.FillRectangle(fill, textRect);
+			using (SolidBrush textBrush = new SolidBrush(Color.FromArgb(153, Color.Black)))
+				g.DrawString(text, font, textBrush, textRect, cdr); 
+			g.DrawRectangle(Pens.Gray, textRect.X, textRect.Y, textRect.Width, textRect.Height); 
+			cdr.Dispose();
 		} 
 		
 		public enum TriangleDirection

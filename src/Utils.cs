@@ -504,7 +504,9 @@ namespace SyreDex
                     if (flagBmp.GetPixel(i, 0).R != 255)        // not white
                         break;
                 }
+                flagGraphics.Dispose();
             }
+            flagBmp.Dispose();
             return maxStringLength;   // better be assignable to int
         }
 

@@ -129,6 +129,8 @@ namespace SyreDex {
                 // Draw dialog area boundry
                 dialogRect = new Rectangle(0, 0, this.Width - 1, this.Height - 1);
 
+                // The brushes of the previous paint are released as they are replaced.
+                backgroundBrush?.Dispose();
                 backgroundBrush = new LinearGradientBrush(dialogRect, Color.Gainsboro, Color.GhostWhite, LinearGradientMode.Horizontal);
                 e.Graphics.FillRectangle(backgroundBrush, dialogRect);
 
@@ -137,6 +139,7 @@ namespace SyreDex {
                 e.Graphics.FillRectangle(titleBrush, titleRect);
 
                 // Inner title glow
+                highlightBrush?.Dispose();
                 highlightBrush = new LinearGradientBrush(
                     titleRect,
                     Color.FromArgb(175, 255, 255, 255),
@@ -200,6 +203,11 @@ namespace SyreDex {
         protected override void Dispose(bool disposing) {
             if (disposing && (components != null)) {
                 components.Dispose();
+            }
+            if (disposing) {
+                foreach (IDisposable drawingObject in new IDisposable[] { titleFont, statusFont, errFont, boundary, titleBoundary, titleBrush, fontBrush, highlightBrush, backgroundBrush }) {
+                    drawingObject?.Dispose();
+                }
             }
             base.Dispose(disposing);
         }

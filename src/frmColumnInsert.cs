@@ -251,9 +251,8 @@ public class frmColumnInsert : ShadedForm
 
     private void numColumns_ValueChanged(object sender, EventArgs e)
     {
-        // Truncating is harmless here because the control shows no decimal places, so Value is
-        // always whole.
-        _numColumns = (int)numColumns.Value;
+        // A typed fraction is rounded as the control shows it, with no decimal places.
+        _numColumns = (int)Math.Round(numColumns.Value, MidpointRounding.AwayFromZero);
     }
 
 }

@@ -784,9 +784,11 @@ namespace SyreDex
                 // Open document
                 if (this.NewCustomInterface())        // reset everything to default state
                 {
+                    // Declared outside the try, so a load that throws still closes the file.
+                    StreamReader reader = null;
                     try
                     {
-                        StreamReader reader = new StreamReader(dlg.FileName);
+                        reader = new StreamReader(dlg.FileName);
                         if (LoadCustomInterface(reader) == false)   // load in the custom file
                         {
                             reader.Close();
@@ -801,6 +803,7 @@ namespace SyreDex
                     }
                     catch (Exception xcpt)
                     {
+                        reader?.Close();
                         MessageBox.Show("Error while opening/parsing custom interface file!\nReason: " +
                             xcpt.Message, "Open Custom Interface", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         Trace.WriteException(xcpt);

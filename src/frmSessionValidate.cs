@@ -61,6 +61,8 @@ namespace SyreDex
             {
                 // Draw the dialog background, boundary, and title bar
                 dialogRect = new Rectangle(0, 0, this.Width - 1, this.Height - 1);
+                // The brushes of the previous paint are released as they are replaced.
+                backgroundBrush?.Dispose();
                 backgroundBrush = new System.Drawing.Drawing2D.LinearGradientBrush(dialogRect, Color.Gainsboro, Color.GhostWhite,
                     System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
                 e.Graphics.FillRectangle(backgroundBrush, dialogRect);
@@ -70,6 +72,7 @@ namespace SyreDex
                 titleRect = new Rectangle(0, 0, dialogRect.Width, 30);
                 e.Graphics.FillRectangle(titleBrush, titleRect);
 
+                highlightBrush?.Dispose();
                 highlightBrush = new System.Drawing.Drawing2D.LinearGradientBrush(titleRect, Color.FromArgb(175, 255, 255, 255), Color.Transparent,
                     System.Drawing.Drawing2D.LinearGradientMode.Vertical);
                 highlightTitleRect = new Rectangle(0, 0, dialogRect.Width, 20);

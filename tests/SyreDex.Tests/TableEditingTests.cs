@@ -78,6 +78,13 @@ namespace SyreDex.Tests
                 // A node with no table of its own shows the blank page
                 ClickNode(form, "GPIInputTree", gpis.Nodes["GPIInputCfgNode"]);
                 Assert.Same(TestForm.Get<TabPage>(form, "blankTabPage"), TestForm.Get<TabControl>(form, "resourceTableTab").SelectedTab);
+
+                // A plain click on a header, as the tree gets it, leaves the header unselected
+                TreeNode header = gpis.Nodes["MonitoringStylesNode"];
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, header.Bounds.X + 40, header.Bounds.Y + 2, 0);
+                TestForm.Call(gpis, "OnMouseDown", click);
+                TestForm.Call(gpis, "OnMouseClick", click);
+                Assert.False((bool)TestForm.Call(gpis, "NodeIsSelected", header));
             }
             finally
             {
