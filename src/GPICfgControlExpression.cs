@@ -78,7 +78,7 @@ namespace SyreDex
 			{
 				_expression = value;
 
-				// A null or empty expression leaves both the items and the list type as they were.
+				// A null or empty expression leaves no items and no list type.
 				if (!String.IsNullOrEmpty(_expression))
 				{
 					_expressionItems = _expression.Split(',');
@@ -124,6 +124,11 @@ namespace SyreDex
 					{
 						_listType = ItemListTypes.NONE;
 					}
+				}
+				else
+				{
+					_expressionItems = new string[0];
+					_listType = ItemListTypes.NONE;
 				}
 			}
 		}

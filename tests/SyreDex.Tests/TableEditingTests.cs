@@ -140,6 +140,12 @@ namespace SyreDex.Tests
                 Grid(form).CancelEdit();
                 Assert.Equal("1", Tables.gpiInputList[0].GPIInput[0].Address);
                 Assert.False(Session.Modified);
+
+                // An emptied expression lists nothing any more
+                ClickNode(form, "GPIInputTree", TestForm.Get<TreeView>(form, "GPIInputTree").Nodes["GPIConfigExprNode"]);
+                Assert.True(TypeIntoCell(Grid(form), "GPICfgExpressionColumn", 0, ""));
+                Assert.Equal(GPICfgControlExpression.ItemListTypes.NONE, Tables.gpiCfgControlExprList[0].ListType);
+                Assert.Equal(0, Tables.gpiCfgControlExprList[0].ExpressionItemCount);
             }
             finally
             {
