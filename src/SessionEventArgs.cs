@@ -12,7 +12,7 @@ namespace SyreDex
 		ReadStatus _readStatus;
 		public ReadStatus Status
 		{
-			get { return ((ReadStatus)_readStatus); }
+			get { return _readStatus; }
 		}
 
 		string _filename;

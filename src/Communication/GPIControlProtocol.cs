@@ -169,7 +169,7 @@ namespace SyreDex.Communication
 
             if (DataLength > 0)
             {
-                stream.Read(data, 0, (int)DataLength);
+                stream.Read(data, 0, DataLength);
             }
         }
 
