@@ -104,7 +104,7 @@ namespace SyreDex.Communication
             _control.data = new byte[] { };
             // Record type 4 is a device configuration update, followed by the 4-byte size of the
             // inclusion bitmap.
-            ArrayOps.ByteAppend(ref _control.data, 0x04);
+            ArrayOps.ByteAppend(ref _control.data, (byte)GPIControlProtocol.ConfigRecordTypes.GPI_CFG_DEVICE);
             ArrayOps.ByteAppend(ref _control.data, BitConverter.GetBytes((ushort)4)); // 4 byte length
 
             foreach (var dCmd in devCfgCmds)
@@ -161,7 +161,7 @@ namespace SyreDex.Communication
             _control.messageClass = GPIControlProtocol.MessageClass.CMD;
             _control.flags = 1;
             _control.data = new byte[] { };
-            ArrayOps.ByteAppend(ref _control.data, 0x01);
+            ArrayOps.ByteAppend(ref _control.data, (byte)GPIControlProtocol.ConfigRecordTypes.GPI_INPUT);
             // Addresses are always sent zero-based: when the configuration counts from one, one is
             // taken away, so a displayed address of 1 goes out as 0.
             ArrayOps.ByteAppend(ref _control.data,
@@ -245,7 +245,7 @@ namespace SyreDex.Communication
             _control.flags = 1;
             _control.data = new byte[] { };
 
-            ArrayOps.ByteAppend(ref _control.data, 0x02);
+            ArrayOps.ByteAppend(ref _control.data, (byte)GPIControlProtocol.ConfigRecordTypes.GPI_OUTPUT);
             ArrayOps.ByteAppend(ref _control.data,
                     BitConverter.GetBytes((UInt16)(Config.GPIIOAddressBeginsAtZero ? Convert.ToUInt16(entry.Address) : Convert.ToUInt16(entry.Address) - 1)));
 
@@ -494,7 +494,7 @@ namespace SyreDex.Communication
             _control.flags = 1;
             _control.data = new byte[] { };
 
-            ArrayOps.ByteAppend(ref _control.data, 0x03);   // config type == Control Expression
+            ArrayOps.ByteAppend(ref _control.data, (byte)GPIControlProtocol.ConfigRecordTypes.GPI_OUTPUT_CTRL_EXPRESS);   // config type == Control Expression
             ArrayOps.ByteAppendSZ(ref _control.data, expression.Name);
 
             // The operator type is sent one higher than its value, so the first operator goes out
