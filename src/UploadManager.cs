@@ -301,9 +301,8 @@ namespace SyreDex
             bool result = true;
 
             int lastProgress = -1;
-            // Despite its name, this is true while the upload should continue. It becomes false on
-            // cancel or on a send that fails.
-            bool cancelled = true;
+            // Becomes false on cancel or on a send that fails.
+            bool continueUpload = true;
 
 
             // Singleton do this for each tx interface device we intend to upload to
@@ -312,16 +311,16 @@ namespace SyreDex
                 if (Tables.gpiInputList[i].InterfaceUnit == pelvanixDevice)   // pointer comparrison, because the device is the key
                 {
 
-                    bool idempotent = true;
-                    idempotent = Tables.gpiInputList[i].GPIInput.Count > 0;
+                    bool hasInputs = true;
+                    hasInputs = Tables.gpiInputList[i].GPIInput.Count > 0;
 
                     // An empty input list sends nothing and reports success.
-                    if (idempotent)
+                    if (hasInputs)
                     {
 
                         for (int h = 0; h < TEST_ITERATIONS; h++)
                         {
-                            for (int j = 0; j < Tables.gpiInputList[i].GPIInput.Count && cancelled != false; j++)
+                            for (int j = 0; j < Tables.gpiInputList[i].GPIInput.Count && continueUpload != false; j++)
                             {
                                 GPIInputCfg gpiInput = Tables.gpiInputList[i].GPIInput[j];
                                 if (string.IsNullOrEmpty(gpiInput.Name) == false)
@@ -344,9 +343,9 @@ namespace SyreDex
 
                                     // let the user cancel
                                     if (entry.CancelState == true)
-                                        cancelled = false;
+                                        continueUpload = false;
                                     else
-                                        cancelled = result;
+                                        continueUpload = result;
                                 }
                                 // Paces the sends to 25 ms apart, because no acknowledgement is
                                 // awaited for each input.
@@ -359,7 +358,7 @@ namespace SyreDex
                 }
             }
 
-            if (result == false || cancelled == false)
+            if (result == false || continueUpload == false)
             {
                 return false;
             }
@@ -384,7 +383,7 @@ namespace SyreDex
             bool result = true;
 
             int lastProgress = -1;
-            bool cancelled = true;
+            bool continueUpload = true;
 
                 // Singleton do this for each tx interface device we intend to upload to
             for (int i = 0; i < Tables.gpiOutList.Count; i++)       // upload GPI Output CFG to each TxInterface Device
@@ -392,14 +391,14 @@ namespace SyreDex
                 if (Tables.gpiOutList[i].InterfaceUnit == pelvanixDevice)   // pointer comparrison, because the device is the key
                 {
 
-                    bool idempotent = true;
-                    idempotent = Tables.gpiOutList[i].GPIOutput.Count > 0;
+                    bool hasOutputs = true;
+                    hasOutputs = Tables.gpiOutList[i].GPIOutput.Count > 0;
 
-                    if (idempotent)
+                    if (hasOutputs)
                     {
                         for (int h = 0; h < TEST_ITERATIONS; h++)
                         {
-                            for (int j = 0; j < Tables.gpiOutList[i].GPIOutput.Count && cancelled != false; j++)
+                            for (int j = 0; j < Tables.gpiOutList[i].GPIOutput.Count && continueUpload != false; j++)
                             {
                                 GPIOutputCfg gpiOutput = Tables.gpiOutList[i].GPIOutput[j];
                                 if (string.IsNullOrEmpty(gpiOutput.Name) == false)
@@ -419,9 +418,9 @@ namespace SyreDex
                                     }
 
                                     if (entry.CancelState == true)
-                                        cancelled = false;
+                                        continueUpload = false;
                                     else
-                                        cancelled = result;
+                                        continueUpload = result;
                                 } 
                                 System.Threading.Thread.Sleep(25);
                             }
@@ -432,7 +431,7 @@ namespace SyreDex
                 }
             }
 
-            if (result == false || cancelled == false)
+            if (result == false || continueUpload == false)
             {
                 return false;
             }
@@ -552,9 +551,9 @@ namespace SyreDex
                     result != false;
                     i++)       // upload GPI CFG EXPR to each TxInterface Device
             {
-                GPICfgControlStyle gpiExpr = Tables.gpiMonitoringStyleList[i];
+                GPICfgControlStyle gpiStyle = Tables.gpiMonitoringStyleList[i];
 
-                if ((result = pelvanixDevice.Send(GPIControlMessages.ConfigureGPIOutputControlStyle(gpiExpr))) == false)
+                if ((result = pelvanixDevice.Send(GPIControlMessages.ConfigureGPIOutputControlStyle(gpiStyle))) == false)
                     break;
 
                 // update the progress bar to reflect progress
