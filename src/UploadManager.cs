@@ -9,8 +9,6 @@ using System.Threading;
 using System.Windows.Forms;
 
 
-using System.ComponentModel;        // for BackgroundWorker
-
 
 namespace SyreDex
 {
