@@ -188,8 +188,8 @@ namespace SyreDex
                 _uploadEntryList[e.RowIndex].CancelUpload();
 
                 // прерываем отправку не только с ПК, но и фактическую отправку с устройства
-                Parallel4212Device parentTSIClient = _uploadEntryList[e.RowIndex].Device;
-                parentTSIClient.CancelUpload();
+                Parallel4212Device device = _uploadEntryList[e.RowIndex].Device;
+                device.CancelUpload();
             }
         }
 
@@ -200,8 +200,8 @@ namespace SyreDex
                 tempUploadEntry.CancelUpload();
 
                 // прерываем отправку не только с ПК, но и фактическую отправку с устройства
-                Parallel4212Device parentTSIClient = tempUploadEntry.Device;
-                parentTSIClient.CancelUpload();
+                Parallel4212Device device = tempUploadEntry.Device;
+                device.CancelUpload();
             }
         }
     }
