@@ -246,14 +246,14 @@ namespace SyreDex
                         {
                             if (reader.NodeType == XmlNodeType.Element)
                             {
-                                string name1 = reader.Name;
+                                string elementName = reader.Name;
                                 // IsEmptyElement must be captured before ReadStartElement, because
                                 // the reader moves past the tag.
                                 bool isEmptyElement = reader.IsEmptyElement;
-                                reader.ReadStartElement(name1);
+                                reader.ReadStartElement(elementName);
                                 if (!isEmptyElement)
                                 {
-                                    if (name1 == elementToRead + "_entry")
+                                    if (elementName == elementToRead + "_entry")
                                     {
                                         entry_started = true;
                                         name = ipAddress = null;
@@ -263,7 +263,7 @@ namespace SyreDex
                                     {
                                         // Each field must come after an opening _entry tag.
                                         if (!entry_started) throw new Exception("<" + elementToRead + "_entry> element is missing");
-                                        switch (name1)
+                                        switch (elementName)
                                         {
                                             case "active":
                                                 // ReadContentAsBoolean accepts only xs:boolean text
@@ -281,7 +281,7 @@ namespace SyreDex
                                                 reader.ReadEndElement();
                                                 break;
                                             default:
-                                                throw new Exception("Unrecognized element <" + name1 + "> while reading XML file");
+                                                throw new Exception("Unrecognized element <" + elementName + "> while reading XML file");
                                         }
                                     }
                                 }
