@@ -1086,7 +1086,7 @@ namespace SyreDex
                             {
                                 reader.ReadEndElement();
 
-                                GPICfgControlStyle control_style = new GPICfgControlStyle(
+                                return new GPICfgControlStyle(
                                     style_name,
                                     style_desc,
                                     truthTblColCnt,
@@ -1094,7 +1094,6 @@ namespace SyreDex
                                     notCareBitmap,
                                     columnNameList,
                                     commentList);
-                                return control_style;
                             }
                         }
                     }
