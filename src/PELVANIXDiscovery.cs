@@ -89,7 +89,6 @@ namespace SyreDex
         private void discoveredUDPNet_OnReceive(object sender, ReceiveEventArgs e)
         {
             byte[] receivedData = e.ReceivedData;
-            var udpNetwork = (UDPNetwork)sender;
 
             using (var ms = new MemoryStream(receivedData))
             {

@@ -839,8 +839,6 @@ namespace SyreDex
                         {
                             if (reader.NodeType == XmlNodeType.Element)
                             {
-                                string name = reader.Name;
-                                bool isEmptyElement = reader.IsEmptyElement;
                                 switch (reader.Name)
                                 {
                                     case "tally_map_entry":
