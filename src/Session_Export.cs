@@ -10,14 +10,14 @@ namespace SyreDex
     {
         // Output
 
-        public bool SaveSession(string s)
+        public bool SaveSession(string sessionFile)
         {
             XmlTextWriter writer = null;
 
             try
             {
                 // A null encoding makes XmlTextWriter use UTF-8.
-                using (writer = new XmlTextWriter(s, null))
+                using (writer = new XmlTextWriter(sessionFile, null))
                 {
                     writer.Formatting = Formatting.Indented;
                     writer.WriteStartDocument();

@@ -17,7 +17,7 @@ namespace SyreDex
         /// outcome, FinishedLoad is raised exactly once with FINISHED or FAILED, and the return
         /// value matches that status.
         /// </summary>
-        public bool LoadSession(string s)
+        public bool LoadSession(string sessionFile)
         {
             // The reader is declared outside the using block so the same variable is in scope for
             // the whole try.
@@ -29,14 +29,14 @@ namespace SyreDex
 
             try
             {
-                FileInfo f = new FileInfo(s);
+                FileInfo f = new FileInfo(sessionFile);
                 if (!f.Exists)
                 {
-                    throw new Exception("File " + s + " does not exist.  Unable to load session file");
+                    throw new Exception("File " + sessionFile + " does not exist.  Unable to load session file");
                 }
                 // The using block closes the file even when a section loader throws partway
                 // through the file.
-                using (r = new XmlTextReader(s))
+                using (r = new XmlTextReader(sessionFile))
                 {
                     // No resolver is set, so external DTDs and entities named in the file are
                     // never fetched.
@@ -183,7 +183,7 @@ namespace SyreDex
                     }
                     else
                     {
-                        throw new Exception("Unrecognized version " + version + " for session file " + s);
+                        throw new Exception("Unrecognized version " + version + " for session file " + sessionFile);
                     }
                     // The two end elements are read only after every section has stopped exactly
                     // on its own close tag.
@@ -205,7 +205,7 @@ namespace SyreDex
                 // The finally block runs after both success and failure, so listeners always hear
                 // about the end of the load.
                 status = (result) ? ReadStatus.FINISHED : ReadStatus.FAILED;
-                SessionEventArgs args = new SessionEventArgs(s, status, _exception);
+                SessionEventArgs args = new SessionEventArgs(sessionFile, status, _exception);
                 OnFinishedLoad(args);
             }
             return (status == ReadStatus.FINISHED);
