@@ -110,7 +110,7 @@ namespace SyreDex
             TruthTblColCount = 1;
             UpdateBitMaps(false);
             // Style indexes start above 128: the current count of monitoring styles plus 129.
-            _styleIndex = Tables.gpiMonitoringStyleList.Count + 128 + 1;
+            _styleIndex = Tables.gpiMonitoringStyleList.Count + GPIOutputCfg.CUSTOM_STYLE_FIRST_INDEX + 1;
         }
 
         public GPICfgControlStyle(string name, string desc, int colCount, List<string> rbitmap, 
@@ -136,7 +136,7 @@ namespace SyreDex
                 DontcareBitmap[i] = Convert.ToByte(dbitmap[i]);
             }
             UpdateOutputCol();
-            _styleIndex = Tables.gpiMonitoringStyleList.Count + 128 + 1;
+            _styleIndex = Tables.gpiMonitoringStyleList.Count + GPIOutputCfg.CUSTOM_STYLE_FIRST_INDEX + 1;
             // Empty dictionaries keep the default names and comments instead of replacing them.
             if (inputColNames.Count > 0)
             {
