@@ -89,14 +89,14 @@ namespace SyreDex
         }
 
         /// <summary>
-        /// One row of the lookup in GetAssociatedHashTable: T is the list, P its primary-key hash
-        /// and M its name hash.
+        /// One row of the lookup in GetAssociatedHashTable: a list with its primary-key hash and
+        /// its name hash.
         /// </summary>
-        private class HT
+        private class TableHashes
         {
-            public object T;
-            public Hashtable P;
-            public Hashtable M;
+            public object Table;
+            public Hashtable PkHash;
+            public Hashtable NameHash;
         }
 
         public class KeyHTStruct
@@ -117,28 +117,28 @@ namespace SyreDex
             PrimaryKeyTables pkTables = SyreDex.frmMain.mainFormControl.uniqueIDPKTables;
             PrimaryKeyTables nameTables = SyreDex.frmMain.mainFormControl.namePKTables;
 
-            HT[] entries = new HT[] {   new HT() {
-                                        T = interfaceDevice4212List, P = pkTables.interfaceDevice4212, M = nameTables.interfaceDevice4212 },
-                                    new HT() {
-                                        T = gpiOutList, P = pkTables.gpiOutputs, M = nameTables.gpiOutputs },
-                                    new HT() {
-                                        T = gpiInputList, P = pkTables.gpiInputs, M = nameTables.gpiInputs },
-                                    new HT() {
-                                        T = tallyMapList, P = pkTables.tallyMaps, M = nameTables.tallyMaps },
-                                    new HT() {
-                                        T = TSISystemList.tsiSystemList, P = pkTables.tsiSystems, M = nameTables.tsiSystems },
-                                    new HT() {
-                                        T = gpiCfgControlExprList, P = pkTables.gpiCtrlExprDefinition, M = nameTables.gpiCtrlExprDefinition },
-                                    new HT() {
-                                        T = gpiMonitoringStyleList, P = pkTables.monStyleList, M = nameTables.monStyleList}
+            TableHashes[] entries = new TableHashes[] {   new TableHashes() {
+                                        Table = interfaceDevice4212List, PkHash = pkTables.interfaceDevice4212, NameHash = nameTables.interfaceDevice4212 },
+                                    new TableHashes() {
+                                        Table = gpiOutList, PkHash = pkTables.gpiOutputs, NameHash = nameTables.gpiOutputs },
+                                    new TableHashes() {
+                                        Table = gpiInputList, PkHash = pkTables.gpiInputs, NameHash = nameTables.gpiInputs },
+                                    new TableHashes() {
+                                        Table = tallyMapList, PkHash = pkTables.tallyMaps, NameHash = nameTables.tallyMaps },
+                                    new TableHashes() {
+                                        Table = TSISystemList.tsiSystemList, PkHash = pkTables.tsiSystems, NameHash = nameTables.tsiSystems },
+                                    new TableHashes() {
+                                        Table = gpiCfgControlExprList, PkHash = pkTables.gpiCtrlExprDefinition, NameHash = nameTables.gpiCtrlExprDefinition },
+                                    new TableHashes() {
+                                        Table = gpiMonitoringStyleList, PkHash = pkTables.monStyleList, NameHash = nameTables.monStyleList}
                                   };
 
-            foreach (HT entry in entries)
+            foreach (TableHashes entry in entries)
             {
-                if (table == entry.T)
+                if (table == entry.Table)
                 {
-                    pkHash = entry.P;
-                    nameHash = entry.M;
+                    pkHash = entry.PkHash;
+                    nameHash = entry.NameHash;
                     break;
                 }
             }
