@@ -231,10 +231,8 @@ namespace SyreDex
         /// Adds an entry, or on a primary-key clash asks the duplicate dialog what to do. Returns
         /// false only on cancel; skip and a successful add both return true.
         /// </summary>
-        public static bool Add(object table, Hashtable pkHash, Hashtable _nameHash, object entryToAdd)
+        public static bool Add(object table, Hashtable hashTable, Hashtable nameHash, object entryToAdd)
         {
-            Hashtable hashTable = pkHash;
-
             ITableEntry parsedEntry = (ITableEntry)entryToAdd;
 
             IList tableList = (IList)table;
@@ -293,10 +291,10 @@ namespace SyreDex
                         tableList[idx] = entryToAdd;
                         // The replaced entry's name goes first, then the new entry takes its own
                         // name, over any other entry that held it.
-                        _nameHash.Remove(((ITableEntry)hashTable[parsedEntry.PrimaryKey]).PrimaryName);
+                        nameHash.Remove(((ITableEntry)hashTable[parsedEntry.PrimaryKey]).PrimaryName);
                         hashTable[parsedEntry.PrimaryKey] = entryToAdd;
                         NameKey nameKeyTable = new NameKey {Name = parsedEntry.PrimaryName, Entry = entryToAdd};
-                        _nameHash[parsedEntry.PrimaryName] = nameKeyTable;
+                        nameHash[parsedEntry.PrimaryName] = nameKeyTable;
                     }
                 }
                 else
@@ -321,7 +319,7 @@ namespace SyreDex
                     hashTable[parsedEntry.PrimaryKey] = entryToAdd;
                     NameKey nameKeyTable = new NameKey {Name = parsedEntry.PrimaryName, Entry = entryToAdd};
 
-                    _nameHash[parsedEntry.PrimaryName] = nameKeyTable;  // add or replace name
+                    nameHash[parsedEntry.PrimaryName] = nameKeyTable;  // add or replace name
 
                     Trace.Write("Added PK hash, key = " + parsedEntry.PrimaryKey + " for table " + table.ToString());
                 }
@@ -334,10 +332,8 @@ namespace SyreDex
         /// Same duplicate handling as Add, but a new entry goes in at rowIndex. It is indexed
         /// whenever key and name are non-null, so an empty-string key is still hashed here.
         /// </summary>
-        public static bool Insert(int rowIndex, object table, Hashtable pkHash, Hashtable _nameHash, object entryToAdd)
+        public static bool Insert(int rowIndex, object table, Hashtable hashTable, Hashtable nameHash, object entryToAdd)
         {
-            Hashtable hashTable = pkHash;
-
             ITableEntry parsedEntry = (ITableEntry)entryToAdd;
 
             IList tableList = (IList)table;
@@ -379,10 +375,10 @@ namespace SyreDex
                     // list gives -1, and the assignment that follows throws.
                     int idx = tableList.IndexOf(hashTable[parsedEntry.PrimaryKey]);
                     tableList[idx] = entryToAdd;
-                    _nameHash.Remove(((ITableEntry)hashTable[parsedEntry.PrimaryKey]).PrimaryName);
+                    nameHash.Remove(((ITableEntry)hashTable[parsedEntry.PrimaryKey]).PrimaryName);
                     hashTable[parsedEntry.PrimaryKey] = entryToAdd;
                     NameKey nameKeyTable = new NameKey {Name = parsedEntry.PrimaryName, Entry = entryToAdd};
-                    _nameHash[parsedEntry.PrimaryName] = nameKeyTable;
+                    nameHash[parsedEntry.PrimaryName] = nameKeyTable;
                 }
                 else
                 {
@@ -403,7 +399,7 @@ namespace SyreDex
                 {
                     hashTable[parsedEntry.PrimaryKey] = entryToAdd;
                     NameKey nameKeyTable = new NameKey {Name = parsedEntry.PrimaryName, Entry = entryToAdd};
-                    _nameHash[parsedEntry.PrimaryName] = nameKeyTable;  // add or replace name
+                    nameHash[parsedEntry.PrimaryName] = nameKeyTable;  // add or replace name
 
                     Trace.Write("Added PK hash, key = " + parsedEntry.PrimaryKey + " for table " + table.ToString());
                 }
