@@ -1,7 +1,5 @@
 using System;
 
-using static SyreDex.Communication.GPIControlProtocol;
-
 namespace SyreDex {
     /// <summary>
     /// Created by table to build the hashtable.  It materializes the PriamryKey, which is always a convenience collection
