@@ -195,7 +195,6 @@ namespace SyreDex
             get { return _controlStyleName; }
             set
             {
-                // The original style is kept by BackupOriginalSettings alone.
                 _controlStyleName = value;
                 _controlStyleIdx = -1;  // default to not found
                 for (int i = 0; i < controlStyleList.Count; i++)
