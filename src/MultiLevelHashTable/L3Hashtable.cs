@@ -82,10 +82,10 @@ namespace MultiLevelHashTable
                 Hashtable nextHashL2 = (Hashtable)firstLevelE.Value;
                 if (nextHashL2 != null)
                 {
-                    Hashtable hf3 = (Hashtable)nextHashL2[secondLevelKey];
-                    if (hf3 != null)
+                    Hashtable hash3 = (Hashtable)nextHashL2[secondLevelKey];
+                    if (hash3 != null)
                     {
-                        hf3.Remove(thirdLevelKey);
+                        hash3.Remove(thirdLevelKey);
                     }
                 }
             }
