@@ -7,7 +7,7 @@ namespace SyreDex
 {
     /// <summary>
     /// Provides BindingList&lt;T&gt; with capabilities to filter content
-    /// The collectionOrList can then be set as the DataSource of a control to display
+    /// The list can then be set as the DataSource of a control to display
     /// a filtered list of items
     /// </summary>
     /// <typeparam name="T">type of the list's items</typeparam>
@@ -59,7 +59,7 @@ namespace SyreDex
         }
 
         /// <summary>
-        /// For filtering the collectionOrList
+        /// For filtering the list
         /// </summary>
         /// <param name="Predicate">Predicate&lt;T&gt; which, later applied to this
         /// instances list of T, will return true if the selection criteria are met</param>
@@ -78,7 +78,7 @@ namespace SyreDex
         }
 
         /// <summary>
-        /// Apply the filter to the collectionOrList
+        /// Apply the filter to the list
         /// </summary>
         private void Filter()
         {
