@@ -73,20 +73,20 @@ namespace SyreDex
 			for (int i = 0; i < strings.Length; i++)
 			{
 				// A value that contains '=' splits into more than two parts and is dropped.
-				string[] haha = strings[i].Trim().Split('=');
-				if (haha.Length == 2)
+				string[] keyValue = strings[i].Trim().Split('=');
+				if (keyValue.Length == 2)
 				{
-					if (haha[0] == "tab")
+					if (keyValue[0] == "tab")
 					{
-						nn.tab = haha[1];
+						nn.tab = keyValue[1];
 					}
-					else if (haha[0] == "src")
+					else if (keyValue[0] == "src")
 					{
-						nn.source = haha[1];
+						nn.source = keyValue[1];
 					}
-					else if (haha[0] == "dest")
+					else if (keyValue[0] == "dest")
 					{
-						nn.destNodeName = haha[1];
+						nn.destNodeName = keyValue[1];
 					}
 				}
 			}
