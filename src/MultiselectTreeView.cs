@@ -425,20 +425,19 @@ namespace SyreDex
 
                 if (clickedNode.Parent != null)
                 {
-                    bool clckedNodeInSelectedGroup = false;
+                    bool selectionInOtherGroup = false;
                     foreach (TreeNode n in _selectedNodes)
                     {
-                        // This sets the flag when any selected node has a different parent,
-                        // despite the flag's name. It clears the selection so that a selection
-                        // never mixes groups.
+                        // The flag is set when any selected node has a different parent, and the
+                        // selection is then cleared so that a selection never mixes groups.
                         if (n.Parent != clickedNode.Parent)
                         {
-                            clckedNodeInSelectedGroup = true;
+                            selectionInOtherGroup = true;
                             break;
                         }
                     }
 
-                    if (clckedNodeInSelectedGroup)
+                    if (selectionInOtherGroup)
                     {
                         UnselectAll();
                     }
