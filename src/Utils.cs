@@ -333,9 +333,8 @@ namespace SyreDex
         {
             // The inverse of ReadDynamicColumnName. ("ite", 3, 7, "Cam1") gives "ite3-7:Cam1". An
             // IO string that contains ':' still parses back, because only the first ':' is used.
-            string v = columnID + baseIndex.ToString() + "-" + 
+            return columnID + baseIndex.ToString() + "-" + 
                                   childIndex.ToString() + ":" + IOString;
-            return v;
         }
 
 
@@ -518,8 +517,7 @@ namespace SyreDex
                     int i=fullPathToFile.LastIndexOf('\\');
 
                     // if the slash is in the string, return the right half, otherwise return the full string
-                    string s = (i >= 0)? fullPathToFile.Substring(i+1): fullPathToFile;
-                    return s;
+                    return (i >= 0)? fullPathToFile.Substring(i+1): fullPathToFile;
         }
 
         public static string GetDirectory(string fullPathToFile)
@@ -529,8 +527,7 @@ namespace SyreDex
                     int i=fullPathToFile.LastIndexOf('\\');
 
                     // if the slash is in the string, return the left half, otherwise return an empty string
-                    string s = (i >= 0)? fullPathToFile.Substring(0, i): "";
-                    return s;
+                    return (i >= 0)? fullPathToFile.Substring(0, i): "";
         }
 
         /// <summary>
@@ -695,7 +692,7 @@ namespace SyreDex
                                 hx += s2[k];
                                 // set character
                                 // this particular gnu-style bit exists in PELVANIXNode UiConfig 
-                                int ch = (int)Int32.Parse(hx.Substring(1, 2), System.Globalization.NumberStyles.HexNumber);
+                                int ch = Int32.Parse(hx.Substring(1, 2), System.Globalization.NumberStyles.HexNumber);
                                 bufstr += (char)ch;
                                 hx = "";
                                 state = 0;
