@@ -99,9 +99,7 @@ namespace SyreDex
         /// </summary>
         public List<DataGridViewColumn> GetColumns(DynamicTableGridView dgv)
         {
-            List<DataGridViewColumn> cols = new List<DataGridViewColumn>();
-
-            return cols;
+            return new List<DataGridViewColumn>();
         }
 
     }
