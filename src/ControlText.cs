@@ -84,7 +84,7 @@ namespace SyreDex
             Size proposedSize = new Size(Int32.MaxValue, Int32.MaxValue);
             int counter = 0;
             int index = 0;
-            int justification = -1;
+            int justification = NO_JUSTIFY;
             string tempDisplayText = "";
             cellText = text;
             bool JLAcommand = false;
@@ -136,7 +136,7 @@ namespace SyreDex
                             justification = Convert.ToInt32(numberString);
                             // aj accepts 0 to 3 only. A non-number or out-of-range value is traced
                             // and parsing continues.
-                            if ((justification < 0) || (justification > 3))
+                            if ((justification < LEFT_JUSTIFY) || (justification > FULL_JUSTIFY))
                             {
                                 throw new Exception("Justification value out of range.");
                             }
