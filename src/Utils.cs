@@ -104,15 +104,15 @@ namespace SyreDex
         /// <returns>the Input portion of the file</returns>
         public static bool ReadSwitcherRouterDeviceName(string name, ref string deviceName)
         {
-            string inputName = "";      // discard
+            string parsedDeviceName = "";
             string level = "";          // discard
             string IOString = "";       // discard
             // Parses the whole name but keeps only the device part. deviceName is left untouched
             // when the parse fails.
             if (name != null)
-                if (ReadSwitcherRouterName(name, ref inputName, ref level, ref IOString) == true)
+                if (ReadSwitcherRouterName(name, ref parsedDeviceName, ref level, ref IOString) == true)
                 {
-                    deviceName = inputName;
+                    deviceName = parsedDeviceName;
                     return true;
                 }
             return false;
