@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using SyreDex.ViewLayers;
 using System.Drawing.Drawing2D;
-using SyreDex.Viewables;
 
 namespace SyreDex
 {

@@ -44,12 +44,3 @@ namespace SyreDex
         }
     }
 }
-
-// LayoutObject.cs imports these namespaces but uses nothing from them.
-namespace SyreDex.ViewLayers
-{
-}
-
-namespace SyreDex.Viewables
-{
-}
