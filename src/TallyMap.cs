@@ -209,7 +209,7 @@ namespace SyreDex
                 {
                     // Index 2 of the shared style list is the default when none has been set. The
                     // getter writes it back, so later reads return the stored value.
-                    _defaultOutputControlStyle = GPIOutputCfg.controlStyleList[2];
+                    _defaultOutputControlStyle = GPIOutputCfg.controlStyleList[GPIOutputCfg.CTRL_STYLE_ACTIVE_ANY_ON];
                 }
                 return _defaultOutputControlStyle;
             }
