@@ -368,7 +368,7 @@ namespace SyreDex
  
         public override void Paint(Graphics g)
         {
-            bool selectedCrossPointLocked = false; 
+            bool isSelectedCrossPoint = false; 
             Font labelFont = new Font("Tahoma", 9);
             g.Transform = this.mx;
             // Grid size is recomputed on every paint so cell counts follow any items added to or
@@ -408,7 +408,7 @@ namespace SyreDex
             IList outputItems = outputOverlay.GetItems();
  
             Rectangle buttonRectangle = Rectangle.Empty;
-            Rectangle unsafeBufferTextboxBounds = Rectangle.Empty;
+            Rectangle inUseTextboxBounds = Rectangle.Empty;
             Rectangle selectionTextboxBounds = Rectangle.Empty;
             // Compute the gridBoundary from the visible part of the grid.
             Rectangle gridBoundary = new Rectangle(gridLeft, gridTop, gridRight - gridLeft, gridBottom - gridTop);
@@ -508,21 +508,21 @@ namespace SyreDex
                             // Here the flag only means that this crosspoint is the selected cell.
                             // It picks the brighter brush and the in-use notice.
                             if (outputIndex == this.selectedRow && inputIndex == this.selectedCol)
-                                selectedCrossPointLocked = true; 
+                                isSelectedCrossPoint = true; 
                             else
-                                selectedCrossPointLocked = false;
+                                isSelectedCrossPoint = false;
                             
                         }
                         else {
                             buttonRectangle = this.GetGridCellRect(inputIndex, outputIndex);
                             if (inputIndex == this.selectedRow && outputIndex == this.selectedCol)
-                                selectedCrossPointLocked = true;
+                                isSelectedCrossPoint = true;
                             else
-                                selectedCrossPointLocked = false;
+                                isSelectedCrossPoint = false;
                         }
                         if (buttonRectangle != Rectangle.Empty) {
                             TallyMapAxisOverlay.AxisItemProperties axisItemProperty = outputOverlay.GetAxisItemProperty(outputItems[outputIndex]);
-                            if (!selectedCrossPointLocked) {
+                            if (!isSelectedCrossPoint) {
                                 if (!axisItemProperty.IsLocked()) {
                                     if (outputItem.ControlSourceDevice == "Tally Map")
                                         solidButtonBrush = new LinearGradientBrush(buttonRectangle, Color.FromArgb(130, 50, 120, 200), Color.FromArgb(230, 100, 120, 180), -90);
@@ -537,7 +537,7 @@ namespace SyreDex
                                 // control records its cell so the in-use notice is drawn there in
                                 // place of the name label.
                                 if (outputItem.ControlSourceDevice != "Tally Map") {
-                                    unsafeBufferTextboxBounds = buttonRectangle;
+                                    inUseTextboxBounds = buttonRectangle;
                                 }
                                 if (!axisItemProperty.IsLocked())
                                     solidButtonBrush = new LinearGradientBrush(buttonRectangle, Color.FromArgb(50, 70, 90), Color.FromArgb(150, 200, 250), -90);
@@ -558,7 +558,7 @@ namespace SyreDex
                             clippingBoundary.Width -= 10;
                             clippingBoundary.X += 5;
                             clippingBoundary.Y += 1;
-                            if (!selectedCrossPointLocked)
+                            if (!isSelectedCrossPoint)
                                 buttonSpecularHighlightBrush = new LinearGradientBrush(clippingBoundary, Color.FromArgb(20, 50, 50, 50), Color.FromArgb(180, 200, 200, 250), -90);
                             else
                                 buttonSpecularHighlightBrush = new LinearGradientBrush(clippingBoundary, Color.FromArgb(20, 50, 50, 50), Color.FromArgb(180, 220, 220, 250), -90);
@@ -594,42 +594,42 @@ namespace SyreDex
 
             // The in-use notice takes priority over the output and input name label for the
             // selection.
-            if (!unsafeBufferTextboxBounds.IsEmpty) {
+            if (!inUseTextboxBounds.IsEmpty) {
                 string txt = "Output device is in use.  No GPIO assignment has been applied yet.";
-                var pos = new Point(unsafeBufferTextboxBounds.X + 35, unsafeBufferTextboxBounds.Y);
+                var pos = new Point(inUseTextboxBounds.X + 35, inUseTextboxBounds.Y);
                 // coordinates adjust so that the textbox stays in view;
-                var scrollOffset = GetSafeTextBoxDrawingPos(g, pos, labelFont, txt);
-                UIGraphics.DrawShadedTextBox(g, scrollOffset, labelFont, txt, 250);
+                var textBoxPos = GetSafeTextBoxDrawingPos(g, pos, labelFont, txt);
+                UIGraphics.DrawShadedTextBox(g, textBoxPos, labelFont, txt, 250);
             }
             else if (this.selectedRow >= 0 && this.selectedCol >= 0) {
-                var mcursor = new Point(selectionTextboxBounds.X + 35, selectionTextboxBounds.Y);
-                string outputItemTxt, inputItemTxt;
+                var labelPos = new Point(selectionTextboxBounds.X + 35, selectionTextboxBounds.Y);
+                string rowItemTxt, colItemTxt;
                 if (this._verticalAxisOverlay.AxisIOType == TallyMapAxisOverlay.IOType.OUTPUT) {
                     if (this.selectedRow < outputItems.Count)
-                        outputItemTxt = ((ITableEntry)outputItems[this.selectedRow]).DisplayedName;
+                        rowItemTxt = ((ITableEntry)outputItems[this.selectedRow]).DisplayedName;
                     else
-                        outputItemTxt = "";
+                        rowItemTxt = "";
                     if (this.selectedCol < inputItems.Count)
-                        inputItemTxt = ((ITableEntry)inputItems[this.selectedCol]).DisplayedName;
+                        colItemTxt = ((ITableEntry)inputItems[this.selectedCol]).DisplayedName;
                     else
-                        inputItemTxt = "";
+                        colItemTxt = "";
                 }
                 else {
                     if (this.selectedRow < inputItems.Count)
-                        outputItemTxt = ((ITableEntry)inputItems[this.selectedRow]).DisplayedName;
+                        rowItemTxt = ((ITableEntry)inputItems[this.selectedRow]).DisplayedName;
                     else
-                        outputItemTxt = "";
+                        rowItemTxt = "";
                     if (this.selectedCol < outputItems.Count)
-                        inputItemTxt = ((ITableEntry)outputItems[this.selectedCol]).DisplayedName;
+                        colItemTxt = ((ITableEntry)outputItems[this.selectedCol]).DisplayedName;
                     else
-                        inputItemTxt = "";
+                        colItemTxt = "";
                 }
-                string combinedTxt = outputItemTxt + "," + inputItemTxt;
-                var scrollOffset = GetSafeTextBoxDrawingPos(g, mcursor, labelFont, combinedTxt);
+                string combinedTxt = rowItemTxt + "," + colItemTxt;
+                var textBoxPos = GetSafeTextBoxDrawingPos(g, labelPos, labelFont, combinedTxt);
                 // The label is drawn only when both names resolved. An index past either item list
                 // gives an empty name and suppresses it.
-                if (!string.IsNullOrEmpty(outputItemTxt) && !string.IsNullOrEmpty(inputItemTxt))
-                    UIGraphics.DrawShadedTextBox(g, scrollOffset, labelFont, combinedTxt, 250);
+                if (!string.IsNullOrEmpty(rowItemTxt) && !string.IsNullOrEmpty(colItemTxt))
+                    UIGraphics.DrawShadedTextBox(g, textBoxPos, labelFont, combinedTxt, 250);
             }
             labelFont.Dispose();
         }
