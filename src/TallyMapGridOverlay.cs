@@ -417,7 +417,6 @@ namespace SyreDex
             if (this.gridWidth > 0 && this.gridHeight > 0 && gridBoundary.Width > 0 && gridBoundary.Height > 0) {
                 // Create drop shadow on the horizontal axis.
                 Rectangle hAxisBoundary = new Rectangle(gridBoundary.X, gridBoundary.Y, gridBoundary.Width, TALLYMAP_GRID_HEIGHT);
-                new Rectangle(gridBoundary.X, gridBoundary.Y, TALLYMAP_GRID_WIDTH, gridBoundary.Height);
                 GraphicsPath gp = UIGraphics.MakeRoundedRect(hAxisBoundary.X, (gridBoundary.Y + gridBoundary.Height) - hAxisBoundary.Height + 9, gridBoundary.Width + 5, hAxisBoundary.Height, 5);
                 PathGradientBrush pgb = new PathGradientBrush(gp);
  
@@ -452,8 +451,7 @@ namespace SyreDex
                 // the up scrolling axis arrows.
                 Point scrollPosition = _parentTallyMapCtl.GetGridScrollPos();
                 int px = scrollPosition.X;
-                Point scroll2 = _parentTallyMapCtl.GetGridScrollPos();
-                int py = scroll2.Y;
+                int py = scrollPosition.Y;
                 if (py < 0) {
                     if (!this._horizontalAxisOverlay.ShowScrollUpArrows) {
                         this._horizontalAxisOverlay.ShowScrollUpArrows = true;
@@ -671,8 +669,7 @@ namespace SyreDex
 
             // If scrolling back to the left or positive x direction.
             if (textBounds.Left < -_parentTallyMapCtl.GetGridScrollPos().X) {
-                Point scrollPos = _parentTallyMapCtl.GetGridScrollPos();
-                adjPoint.X = -scrollPos.X;
+                adjPoint.X = -_parentTallyMapCtl.GetGridScrollPos().X;
             }
             // If scrolling forward right or positive x direction.
             else if (textBounds.Left + textBounds.Width + _parentScrollControl.Left + _parentTallyMapCtl.GetGridScrollPos().X + vertScrollWidth > winWidth) {
@@ -680,8 +677,7 @@ namespace SyreDex
             }
             // If scrolling up or positive y direction.
             if (textBounds.Top < -_parentTallyMapCtl.GetGridScrollPos().Y) {
-                Point scrollPos = _parentTallyMapCtl.GetGridScrollPos();
-                adjPoint.Y = -scrollPos.Y;
+                adjPoint.Y = -_parentTallyMapCtl.GetGridScrollPos().Y;
             }
             // If scrolling down or negative y direction.
             else if (textBounds.Top + textBounds.Height + _parentScrollControl.Top + _parentTallyMapCtl.GetGridScrollPos().Y + horzScrollHeight > winHeight) {
