@@ -37,7 +37,7 @@ namespace SyreDex
         private bool _toggleSelect;
         private TallyMapScrollControl.XYPair _saveRowColPair;
      
-        public TallyMapGridOverlay(TallyMapControl parentCtrl, int x, int y, TallyMapAxisOverlay verticalAxisOverlay, TallyMapAxisOverlay horizontalAxisOverlay)
+        public TallyMapGridOverlay(TallyMapControl parentCtrl, int verticalAxisWidth, int horizontalAxisHeight, TallyMapAxisOverlay verticalAxisOverlay, TallyMapAxisOverlay horizontalAxisOverlay)
         {
             this._parentScrollControl = null;
             this._parentTallyMapCtl = parentCtrl;
