@@ -25,7 +25,6 @@ namespace SyreDex
 			g.FillRectangle(b, r);
 
 			b.Dispose();
-			b.Dispose();
 			blackbrush.Dispose();
 			blackbrush = null;
 
