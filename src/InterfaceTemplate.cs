@@ -17,9 +17,9 @@ namespace SyreDex
         int currentPage = 0;
         bool[] designerVisible;
 
-        public InterfaceTemplate(DynamicTableGridView sender)
+        public InterfaceTemplate(DynamicTableGridView gridView)
         {
-            this.parentGridView = sender;
+            this.parentGridView = gridView;
         }
 
         public MappedColumn GetMappedColumn()
