@@ -216,7 +216,7 @@ namespace SyreDex
             newPage.Padding = new System.Windows.Forms.Padding(3);
             newPage.UseVisualStyleBackColor = true;
             // Image 1 is the inactive close icon, shown until the tab is selected.
-            newPage.ImageIndex = 1;
+            newPage.ImageIndex = (int)CloseButtonStyle.UNSELECTED;
             customInterfaceTabControl.TabPages.Add(newPage);
 
             // add treeview to the tabpage          
