@@ -228,15 +228,15 @@ namespace SyreDex
 
 			gpBrush.Dispose(); 
 			gp.Dispose(); 
-			StringFormat cdr = new StringFormat(); 
-			cdr.LineAlignment = StringAlignment.Center; 
+			StringFormat format = new StringFormat(); 
+			format.LineAlignment = StringAlignment.Center; 
 			int alpha = 128;
 			using (SolidBrush fill = new SolidBrush(Color.FromArgb(alpha, Color.White)))
 				g.FillRectangle(fill, textRect);
 			using (SolidBrush textBrush = new SolidBrush(Color.FromArgb(153, Color.Black)))
-				g.DrawString(text, font, textBrush, textRect, cdr); 
+				g.DrawString(text, font, textBrush, textRect, format); 
 			g.DrawRectangle(Pens.Gray, textRect.X, textRect.Y, textRect.Width, textRect.Height); 
-			cdr.Dispose();
+			format.Dispose();
 		} 
 		
 		public enum TriangleDirection
