@@ -2124,7 +2124,7 @@ namespace SyreDex
         // The visible area of the shown map
         public Rectangle GetLayoutViewRectangle()
         {
-            return ((Control)tallyMapLayoutEditorControlStrip.TallyMapControl ?? tallyMapWall).ClientRectangle;
+            return (tallyMapLayoutEditorControlStrip.TallyMapControl ?? tallyMapWall).ClientRectangle;
         }
 
         #endregion
