@@ -503,8 +503,7 @@ namespace SyreDex
                     if (((GPIInputCfg)inputItems[inputIndex]).GPIOutputAssignments.Contains(outputItem)) {
                         if (_verticalAxisOverlay.AxisIOType == TallyMapAxisOverlay.IOType.OUTPUT) {
                             buttonRectangle = this.GetGridCellRect(outputIndex, inputIndex);
-                            // Here the flag only means that this crosspoint is the selected cell.
-                            // It picks the brighter brush and the in-use notice.
+                            // The selected crosspoint gets the brighter brush and the in-use notice.
                             if (outputIndex == this.selectedRow && inputIndex == this.selectedCol)
                                 isSelectedCrossPoint = true; 
                             else
